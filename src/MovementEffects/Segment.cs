@@ -1,0 +1,10 @@
+namespace MovementEffects
+{
+    public enum Segment
+    {
+        Update,
+        FixedUpdate,
+        LateUpdate,
+        SlowUpdate
+    }
+}

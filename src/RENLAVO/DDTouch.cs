@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace RENLAVO
+{
+    public delegate bool DDTouchCallback(DDTouch touch);
+}

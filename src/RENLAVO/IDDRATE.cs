@@ -1,0 +1,8 @@
+namespace RENLAVO
+{
+    public interface IDDRATE
+    {
+        void Rate();
+        
+    }
+}

@@ -1,0 +1,9 @@
+namespace UT.System.Net.Mail
+{
+	public enum MailPriority
+	{
+		Normal,
+		Low,
+		High
+	}
+}
