@@ -5,7 +5,7 @@ using DG.Tweening;
 /// Touch marker made of four circles that loop toward the centre and back while shifting from red
 /// to green.
 /// </summary>
-public class Cir_Touch : MonoBehaviour
+public partial class Cir_Touch : MonoBehaviour
 {
     private Vector3 p1;
     private Vector3 p2;

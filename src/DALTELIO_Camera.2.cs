@@ -4,7 +4,7 @@ using DG.Tweening;
 /// <summary>
 /// 摄像头
 /// </summary>
-public class DALTELIO_Camera : MonoBehaviour
+public partial class DALTELIO_Camera : MonoBehaviour
 {
     public Transform target;
     public static DALTELIO_Camera Instance;

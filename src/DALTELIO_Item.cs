@@ -544,7 +544,7 @@ public class DALTELIO_Item : MonoBehaviour
 
             // On the start screen the new player is created right away at the current save point,
             // half a unit above it.
-            if (GameRoot.Instance.Cur_State == GameStateType.开始界面)
+            if (GameRoot.Instance.Cur_State == GameState.Start)
             {
                 GameRoot.Instance.player = (DALTELIO_Player)Instantiate(GameRoot.Instance.Func_根据动物类型加载prefab(type), GameRoot.Instance.cur_new_map[GameRoot.Instance.count_存盘点].arr[0].pos + Vector3.up * 0.5f, Quaternion.Euler(Vector3.zero));
                 GameRoot.Instance.Cur_Player_Type = type;

@@ -69,8 +69,8 @@ public class DALTELIO_Player : MonoBehaviour {
     void Start () {
         if (GamePref.sInstance.CurrentLevel == 1) {
             finger = GameObject.FindGameObjectWithTag("finger").GetComponent<Help_Finger>();
-            tap = GameObject.FindGameObjectWithTag("tap").GetComponent<Help_Tap>();
-            tapChinese = GameObject.Find("TapChinese").GetComponent<Help_Tap>();
+            tap = GameObject.FindGameObjectWithTag("tap").GetComponent<Help_Finger>();
+            tapChinese = GameObject.Find("TapChinese").GetComponent<Help_Finger>();
         }
     }
     public void Func_start界面动画() {
@@ -382,7 +382,7 @@ public class DALTELIO_Player : MonoBehaviour {
                                     tw_forward = null;
                                 });
                             // These animal types use the "Jump" clip; all others use "Run_Jump".
-                            if (type == PlayerType.cow || type == PlayerType.Rat || type == PlayerType.Dog || type == PlayerType.Turtle ||type == PlayerType.Owl)
+                            if (type == PlayerType.cube_cow || type == PlayerType.Rat || type == PlayerType.Dog || type == PlayerType.Turtle ||type == PlayerType.Owl)
                             {
                                 ator.Play("Jump", 0, 0);
                             }
@@ -668,7 +668,7 @@ public class DALTELIO_Player : MonoBehaviour {
                                             tw_forward.Kill();
                                             tw_forward = null;
                                         });
-                                    if (type == PlayerType.cow || type == PlayerType.Rat || type == PlayerType.Dog || type == PlayerType.Turtle || type == PlayerType.Owl)
+                                    if (type == PlayerType.cube_cow || type == PlayerType.Rat || type == PlayerType.Dog || type == PlayerType.Turtle || type == PlayerType.Owl)
                                     {
                                         ator.Play("Jump", 0, 0);
                                     }
@@ -1076,7 +1076,7 @@ public class DALTELIO_Player : MonoBehaviour {
         run = false;
         // These types move during the Rolling clip; the rest move during the Jump clip. The camera
         // tilt starts together with the rotation.
-        if (type == PlayerType.penguin ||type == PlayerType.Rat || type == PlayerType.Dog || type == PlayerType.Turtle || type == PlayerType.Owl || type == PlayerType.cow)
+        if (type == PlayerType.penguin ||type == PlayerType.Rat || type == PlayerType.Dog || type == PlayerType.Turtle || type == PlayerType.Owl || type == PlayerType.cube_cow)
         {
 
             float time = Func_获取动画时间长度("Rolling");
@@ -1255,8 +1255,8 @@ public class DALTELIO_Player : MonoBehaviour {
     }
 
     public Help_Finger finger;
-    public Help_Tap tap;
-    public Help_Tap tapChinese;
+    public Help_Finger tap;
+    public Help_Finger tapChinese;
 
 	public Camera orth_camera;
 

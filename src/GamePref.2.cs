@@ -2,17 +2,10 @@ using RENLAVO;
 using UnityEngine;
 
 /// <summary>
-/// PlayerPrefs-backed settings. The instance is set in Awake, so readers in other Awake methods may
-/// see null.
+/// PlayerPrefs-backed settings.
 /// </summary>
-public class GamePref : DBPref
+public partial class GamePref : DBPref
 {
-    public static GamePref sInstance;
-
-    private void Awake()
-    {
-        sInstance = this;
-    }
     #region PlayerPrefs存值
 
     #region 开启Bgm
@@ -29,25 +22,6 @@ public class GamePref : DBPref
         set
         {
             SetInt("OpenBgm", value);
-        }
-    }
-    #endregion
-
-    #region 存值 当前关卡OK
-    /// <summary>
-    /// 存值 当前关卡
-    /// </summary>
-    public int CurrentLevel
-    {
-        // Defaults to level 1; the map and difficulty code treat 1 as the tutorial level.
-        get
-        {
-            return GetInt("CurrentLevel", 1);
-        }
-
-        set
-        {
-            SetInt("CurrentLevel", value);
         }
     }
     #endregion
@@ -100,24 +74,6 @@ public class GamePref : DBPref
     }
     #endregion
 
-    #region Score
-    /// <summary>
-    /// 分数
-    /// </summary>
-    public int Score
-    {
-        get
-        {
-            return GetInt("Score", 0);
-        }
-
-        set
-        {
-            SetInt("Score", value);
-        }
-    }
-    #endregion
-
 
     #region FoodState
     /// <summary>
@@ -140,31 +96,7 @@ public class GamePref : DBPref
 
 
 
-    #region Food_Count
-    /// <summary>
-    /// Food_Count
-    /// </summary>
-    public int Food_Count
-    {
-        get
-        {
-            return GetInt("Food_Count", 0);
-        }
-
-        set
-        {
-            SetInt("Food_Count", value);
-        }
-    }
     #endregion
-    #endregion
-
-    public int UsePlayer
-    {
-        // Defaults to Cat and is cast straight to PlayerType on load.
-        get { return GetInt("UsePlayer", (int)PlayerType.Cat); }
-        set { SetInt("UsePlayer", value); }
-    }
 
     public bool TouchDy1Visible
     {

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Singleton store for player progress and currency. Each property reads and writes PlayerPrefs
 /// directly, so values persist across sessions.
 /// </summary>
-public class GamePref
+public partial class GamePref
 {
     /// <summary>
     /// Minutes needed to recover one energy point.

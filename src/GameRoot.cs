@@ -2500,7 +2500,7 @@ public class GameRoot : MonoBehaviour
         GamePool.Spawn终点相遇(this);
         yield return new WaitForSeconds(0.5f);
         Player2Type type = ator.gameObject.GetComponent<Player_2>().type;
-        if (type == Player2Type.cat || type == Player2Type.girl || type == Player2Type.chiken || type == Player2Type.penigem)
+        if (type == Player2Type.cube || type == Player2Type.girl || type == Player2Type.chiken || type == Player2Type.penigem)
         {
             ator.Play("Jump", 0, 0);
             yield return new WaitForSeconds(Func_获取动画时间长度(ator, "Jump"));

@@ -6,7 +6,7 @@ using DG.Tweening;
 
 
 
-public class TouchAndHold : MonoBehaviour
+public partial class TouchAndHold : MonoBehaviour
 {
     public Animator animator;
     public bool Visible;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
-public class TouchAndHoldFinger : MonoBehaviour
+public partial class TouchAndHoldFinger : MonoBehaviour
 {
     Tween tw;
     Tween tw2;

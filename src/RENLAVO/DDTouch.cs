@@ -3,4 +3,8 @@ using UnityEngine;
 namespace RENLAVO
 {
     public delegate bool DDTouchCallback(DDTouch touch);
+
+    public class DDTouch
+    {
+    }
 }

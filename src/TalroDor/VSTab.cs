@@ -1,7 +1,5 @@
 using UnityEngine;
-using DD_UI;
 using MovementEffects;
-using MovementEffects.Extensions;
 using DG.Tweening;
 
 namespace TalroDor

@@ -1,0 +1,6 @@
+namespace PaperPlaneTools
+{
+	public class Alert
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace RENLAVO
+{
+    public static class DDResourcesDD
+    {
+        public static T Load<T>(string path) where T : Object
+        {
+            return Resources.Load<T>(path);
+        }
+    }
+}

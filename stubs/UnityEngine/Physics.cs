@@ -1,0 +1,290 @@
+// Stand-in for the Unity engine (not Unity's code): box colliders, rays, rigidbodies and contacts.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public struct Bounds
+    {
+        public Vector3 min;
+        public Vector3 max;
+        public Bounds(Vector3 min, Vector3 max) { this.min = min; this.max = max; }
+        public Vector3 center => (min + max) * 0.5f;
+        public Vector3 size => max - min;
+
+        internal bool Overlaps(Bounds o, float eps) =>
+            min.x - eps <= o.max.x && max.x + eps >= o.min.x &&
+            min.y - eps <= o.max.y && max.y + eps >= o.min.y &&
+            min.z - eps <= o.max.z && max.z + eps >= o.min.z;
+    }
+
+    public class Collider : Component
+    {
+        internal bool enabledFlag = true;
+        public bool enabled { get => enabledFlag; set => enabledFlag = value; }
+        public bool isTrigger { get; set; }
+        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+        public virtual Bounds bounds => new Bounds(transform.position, transform.position);
+        internal virtual bool Raycast(Ray ray, float max, out float distance) { distance = 0; return false; }
+    }
+
+    /// <summary>A box in the object's space, turned and scaled with it.</summary>
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; } = Vector3.zero;
+        public Vector3 size { get; set; } = Vector3.one;
+
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 half = size * 0.5f;
+                var min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+                var max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
+                for (int i = 0; i < 8; i++)
+                {
+                    var corner = new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z);
+                    Vector3 w = transform.TransformPoint(center + corner);
+                    min = new Vector3(Math.Min(min.x, w.x), Math.Min(min.y, w.y), Math.Min(min.z, w.z));
+                    max = new Vector3(Math.Max(max.x, w.x), Math.Max(max.y, w.y), Math.Max(max.z, w.z));
+                }
+                return new Bounds(min, max);
+            }
+        }
+
+        /// <summary>Slab test in the box's own frame; a ray that starts inside does not hit.</summary>
+        internal override bool Raycast(Ray ray, float maxDistance, out float distance)
+        {
+            distance = 0;
+            Quaternion inv = Quaternion.Inverse(transform.rotation);
+            Vector3 scale = transform.lossyScale;
+            Vector3 half = Vector3.Scale(size * 0.5f, new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z)));
+            if (half.x <= 0 || half.y <= 0 || half.z <= 0)
+                return false;
+            Vector3 o = inv * (ray.origin - transform.TransformPoint(center));
+            Vector3 d = inv * ray.direction;
+            float tmin = float.NegativeInfinity;
+            float tmax = float.PositiveInfinity;
+            float[] os = { o.x, o.y, o.z };
+            float[] ds = { d.x, d.y, d.z };
+            float[] hs = { half.x, half.y, half.z };
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(ds[i]) < 1e-8f)
+                {
+                    if (os[i] < -hs[i] || os[i] > hs[i])
+                        return false;
+                    continue;
+                }
+                float t1 = (-hs[i] - os[i]) / ds[i];
+                float t2 = (hs[i] - os[i]) / ds[i];
+                tmin = Math.Max(tmin, Math.Min(t1, t2));
+                tmax = Math.Min(tmax, Math.Max(t1, t2));
+            }
+            if (tmax < tmin || tmin < 0 || tmin > maxDistance)
+                return false;
+            distance = tmin;
+            return true;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; internal set; }
+        public float distance { get; internal set; }
+        public Vector3 point { get; internal set; }
+        public Transform transform => collider != null ? collider.transform : null;
+        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+    }
+
+    /// <summary>What OnCollisionEnter/Exit receive: the other collider and its object.</summary>
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public GameObject gameObject => collider.gameObject;
+        public Transform transform => collider.transform;
+        public Rigidbody rigidbody => collider.attachedRigidbody;
+        public Vector3 relativeVelocity { get; internal set; }
+    }
+
+    /// <summary>
+    /// A body moved by MovePosition and by its velocity, which gravity changes; the non-trigger
+    /// colliders under it hold it up.
+    /// </summary>
+    public class Rigidbody : Component
+    {
+        internal Vector3? pendingMove;
+        public Vector3 velocity { get; set; }
+        public bool useGravity { get; set; } = true;
+        public bool isKinematic { get; set; }
+        public float mass { get; set; } = 1f;
+
+        public Vector3 position
+        {
+            get => transform.position;
+            set => transform.position = value;
+        }
+
+        public Quaternion rotation
+        {
+            get => transform.rotation;
+            set => transform.rotation = value;
+        }
+
+        /// <summary>Moves the body there at the next physics step.</summary>
+        public void MovePosition(Vector3 p) => pendingMove = p;
+        public void MoveRotation(Quaternion q) => transform.rotation = q;
+    }
+
+    public static class Physics
+    {
+        const float ContactMargin = 0.01f;
+        const float StepUp = 0.05f;
+
+        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+        public const int DefaultRaycastLayers = ~4;
+
+        static readonly HashSet<(Collider body, Collider other)> touching = new HashSet<(Collider, Collider)>();
+
+        internal static void Clear()
+        {
+            touching.Clear();
+            gravity = new Vector3(0, -9.81f, 0);
+        }
+
+        static IEnumerable<Collider> LiveColliders() =>
+            Engine.AllSceneObjects().Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.components).OfType<Collider>().Where(c => !c.destroyed && c.enabledFlag);
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            hitInfo = default;
+            bool hit = false;
+            float best = float.PositiveInfinity;
+            foreach (Collider c in LiveColliders())
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0)
+                    continue;
+                if (c.Raycast(ray, maxDistance, out float d) && d < best)
+                {
+                    best = d;
+                    hit = true;
+                    hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+                }
+            }
+            return hit;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
+            Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
+
+        /// <summary>One physics step: bodies move and land, then contact messages go out.</summary>
+        internal static void Simulate(float dt)
+        {
+            List<Collider> colliders = LiveColliders().ToList();
+            var bodies = colliders.Select(c => c.attachedRigidbody).Where(r => r != null).Distinct().ToList();
+            foreach (Rigidbody rb in Engine.AllSceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>())
+                if (!rb.destroyed && !bodies.Contains(rb))
+                    bodies.Add(rb);
+
+            foreach (Rigidbody rb in bodies)
+                Move(rb, dt, colliders);
+
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (Rigidbody rb in bodies)
+            {
+                var own = colliders.Where(c => c.attachedRigidbody == rb).ToList();
+                foreach (Collider a in own)
+                {
+                    Bounds ba = a.bounds;
+                    foreach (Collider b in colliders)
+                    {
+                        if (b.attachedRigidbody == rb || now.Contains((b, a)))
+                            continue;
+                        if (ba.Overlaps(b.bounds, ContactMargin))
+                            now.Add((a, b));
+                    }
+                }
+            }
+
+            foreach (var pair in touching.ToList())
+            {
+                if (now.Contains(pair))
+                    continue;
+                touching.Remove(pair);
+                if (Alive(pair.body) && Alive(pair.other))
+                    Send(pair, false);
+            }
+            foreach (var pair in now)
+            {
+                if (touching.Add(pair))
+                    Send(pair, true);
+            }
+        }
+
+        static bool Alive(Collider c) => !c.destroyed && c.enabledFlag && c.gameObject.activeInHierarchy;
+
+        static void Move(Rigidbody rb, float dt, List<Collider> colliders)
+        {
+            Vector3 start = rb.transform.position;
+            Vector3 target = rb.pendingMove ?? start;
+            rb.pendingMove = null;
+            if (!rb.isKinematic)
+            {
+                if (rb.useGravity)
+                    rb.velocity += gravity * dt;
+                target += rb.velocity * dt;
+                var solid = colliders.Where(c => c.attachedRigidbody == rb && !c.isTrigger).ToList();
+                if (solid.Count > 0)
+                {
+                    float bottom = solid.Min(c => c.bounds.min.y) - start.y;
+                    Bounds area = new Bounds(
+                        new Vector3(solid.Min(c => c.bounds.min.x), 0, solid.Min(c => c.bounds.min.z)) + new Vector3(target.x - start.x, 0, target.z - start.z),
+                        new Vector3(solid.Max(c => c.bounds.max.x), 0, solid.Max(c => c.bounds.max.z)) + new Vector3(target.x - start.x, 0, target.z - start.z));
+                    float before = start.y + bottom;
+                    float after = target.y + bottom;
+                    float support = float.NegativeInfinity;
+                    foreach (Collider c in colliders)
+                    {
+                        if (c.isTrigger || c.attachedRigidbody == rb)
+                            continue;
+                        Bounds b = c.bounds;
+                        bool under = b.min.x < area.max.x - 0.001f && b.max.x > area.min.x + 0.001f &&
+                                     b.min.z < area.max.z - 0.001f && b.max.z > area.min.z + 0.001f;
+                        if (under && b.max.y <= before + StepUp && b.max.y > after && b.max.y > support)
+                            support = b.max.y;
+                    }
+                    if (!float.IsNegativeInfinity(support))
+                    {
+                        target.y += support - after;
+                        if (rb.velocity.y < 0)
+                            rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
+                    }
+                }
+            }
+            rb.transform.position = target;
+        }
+
+        static void Send((Collider body, Collider other) pair, bool enter)
+        {
+            Collider a = pair.body;
+            Collider b = pair.other;
+            GameObject bodyObject = a.attachedRigidbody != null ? a.attachedRigidbody.gameObject : a.gameObject;
+            if (a.isTrigger || b.isTrigger)
+            {
+                string msg = enter ? "OnTriggerEnter" : "OnTriggerExit";
+                Engine.SendToObject(bodyObject, msg, b);
+                if (a.gameObject != bodyObject)
+                    Engine.SendToObject(a.gameObject, msg, b);
+                Engine.SendToObject(b.gameObject, msg, a);
+            }
+            else
+            {
+                string msg = enter ? "OnCollisionEnter" : "OnCollisionExit";
+                Engine.SendToObject(bodyObject, msg, new Collision { collider = b });
+                Engine.SendToObject(b.gameObject, msg, new Collision { collider = a });
+            }
+        }
+    }
+}
