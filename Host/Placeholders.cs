@@ -76,7 +76,7 @@ namespace Host
                 foreach (string s in Music)
                     Engine.RegisterResource(s, new AudioClip(s, 60f));
                 foreach (string s in Effects)
-                    Engine.RegisterResource(s, Effect(s));
+                    Engine.RegisterResource(s, Effect(s).gameObject);
                 Engine.RegisterResource("小精灵", new GameObject("小精灵"));
                 Engine.RegisterResource("Diamonds", Diamonds());
                 Engine.RegisterResource("wenhao", new Material { name = "wenhao" });

@@ -120,12 +120,20 @@ namespace Host
             return s.x != 0 && s.y != 0;
         }
 
-        /// <summary>Labels by name, or parent/name where names repeat.</summary>
+        /// <summary>Labels by name; where names repeat, parent names go in front until they differ.</summary>
         static List<(T item, string label)> Labelled<T>(IEnumerable<T> items) where T : Component
         {
-            var list = items.ToList();
-            return list.Select(c => (c, list.Count(o => o.name == c.name) > 1 && c.transform.parent != null
-                ? c.transform.parent.name + "/" + c.name : c.name)).ToList();
+            var list = items.Select(c => (item: c, label: c.name, top: c.transform)).ToList();
+            for (int depth = 0; depth < 4; depth++)
+            {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    var (item, label, top) = list[i];
+                    if (top.parent != null && list.Count(o => o.label == label) > 1)
+                        list[i] = (item, top.parent.name + "/" + label, top.parent);
+                }
+            }
+            return list.Select(x => (x.item, x.label)).ToList();
         }
 
         static List<(Button button, string label)> Buttons() =>

@@ -104,6 +104,7 @@ namespace UnityEngine
                 return;
             bool before = activeInHierarchy;
             activeSelfFlag = value;
+            Engine.Version++;
             bool after = activeInHierarchy;
             if (!before && after)
                 Engine.Activate(this);
@@ -120,6 +121,7 @@ namespace UnityEngine
             c.gameObjectRef = this;
             c.name = name;
             components.Add(c);
+            Engine.Version++;
             if (c is MonoBehaviour mb)
                 Engine.RegisterBehaviour(mb);
             if (callbacks && activeInHierarchy)

@@ -22,7 +22,15 @@ namespace UnityEngine
     public class Collider : Component
     {
         internal bool enabledFlag = true;
-        public bool enabled { get => enabledFlag; set => enabledFlag = value; }
+        public bool enabled
+        {
+            get => enabledFlag;
+            set
+            {
+                enabledFlag = value;
+                Engine.Version++;
+            }
+        }
         public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public virtual Bounds bounds => new Bounds(transform.position, transform.position);
@@ -40,12 +48,15 @@ namespace UnityEngine
             get
             {
                 Vector3 half = size * 0.5f;
+                Vector3 pos = transform.position;
+                Quaternion rot = transform.rotation;
+                Vector3 scale = transform.lossyScale;
                 var min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
                 var max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
                 for (int i = 0; i < 8; i++)
                 {
                     var corner = new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z);
-                    Vector3 w = transform.TransformPoint(center + corner);
+                    Vector3 w = pos + rot * Vector3.Scale(scale, center + corner);
                     min = new Vector3(Math.Min(min.x, w.x), Math.Min(min.y, w.y), Math.Min(min.z, w.z));
                     max = new Vector3(Math.Max(max.x, w.x), Math.Max(max.y, w.y), Math.Max(max.z, w.z));
                 }
@@ -146,25 +157,39 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~4;
 
         static readonly HashSet<(Collider body, Collider other)> touching = new HashSet<(Collider, Collider)>();
+        static List<(Collider collider, Rigidbody body)> live = new List<(Collider, Rigidbody)>();
+        static List<Rigidbody> bodies = new List<Rigidbody>();
+        static int liveVersion = -1;
 
         internal static void Clear()
         {
             touching.Clear();
+            liveVersion = -1;
             gravity = new Vector3(0, -9.81f, 0);
         }
 
-        static IEnumerable<Collider> LiveColliders() =>
-            Engine.AllSceneObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components).OfType<Collider>().Where(c => !c.destroyed && c.enabledFlag);
+        /// <summary>Enabled colliders of active scene objects with their rigidbodies, and the
+        /// rigidbodies; made again only when objects change.</summary>
+        static List<(Collider collider, Rigidbody body)> Live()
+        {
+            if (liveVersion != Engine.Version)
+            {
+                var components = Engine.AllSceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
+                live = components.OfType<Collider>().Where(c => !c.destroyed && c.enabledFlag).Select(c => (c, c.attachedRigidbody)).ToList();
+                bodies = components.OfType<Rigidbody>().Where(r => !r.destroyed).ToList();
+                liveVersion = Engine.Version;
+            }
+            return live;
+        }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = default;
             bool hit = false;
             float best = float.PositiveInfinity;
-            foreach (Collider c in LiveColliders())
+            foreach (var (c, _) in Live())
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0)
+                if ((layerMask & (1 << c.gameObject.layer)) == 0 || c.destroyed)
                     continue;
                 if (c.Raycast(ray, maxDistance, out float d) && d < best)
                 {
@@ -182,29 +207,33 @@ namespace UnityEngine
         /// <summary>One physics step: bodies move and land, then contact messages go out.</summary>
         internal static void Simulate(float dt)
         {
-            List<Collider> colliders = LiveColliders().ToList();
-            var bodies = colliders.Select(c => c.attachedRigidbody).Where(r => r != null).Distinct().ToList();
-            foreach (Rigidbody rb in Engine.AllSceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>())
-                if (!rb.destroyed && !bodies.Contains(rb))
-                    bodies.Add(rb);
+            var colliders = Live().Where(e => !e.collider.destroyed).ToList();
+            var bounds = new Dictionary<Collider, Bounds>();
+            foreach (var e in colliders)
+                bounds[e.collider] = e.collider.bounds;
 
-            foreach (Rigidbody rb in bodies)
-                Move(rb, dt, colliders);
+            foreach (Rigidbody rb in bodies.ToList())
+            {
+                if (rb.destroyed)
+                    continue;
+                Move(rb, dt, colliders, bounds);
+                foreach (var e in colliders)
+                    if (e.body == rb)
+                        bounds[e.collider] = e.collider.bounds;
+            }
 
             var now = new HashSet<(Collider, Collider)>();
-            foreach (Rigidbody rb in bodies)
+            foreach (var a in colliders)
             {
-                var own = colliders.Where(c => c.attachedRigidbody == rb).ToList();
-                foreach (Collider a in own)
+                if (a.body == null)
+                    continue;
+                Bounds ba = bounds[a.collider];
+                foreach (var b in colliders)
                 {
-                    Bounds ba = a.bounds;
-                    foreach (Collider b in colliders)
-                    {
-                        if (b.attachedRigidbody == rb || now.Contains((b, a)))
-                            continue;
-                        if (ba.Overlaps(b.bounds, ContactMargin))
-                            now.Add((a, b));
-                    }
+                    if (b.body == a.body || now.Contains((b.collider, a.collider)))
+                        continue;
+                    if (ba.Overlaps(bounds[b.collider], ContactMargin))
+                        now.Add((a.collider, b.collider));
                 }
             }
 
@@ -225,7 +254,7 @@ namespace UnityEngine
 
         static bool Alive(Collider c) => !c.destroyed && c.enabledFlag && c.gameObject.activeInHierarchy;
 
-        static void Move(Rigidbody rb, float dt, List<Collider> colliders)
+        static void Move(Rigidbody rb, float dt, List<(Collider collider, Rigidbody body)> colliders, Dictionary<Collider, Bounds> bounds)
         {
             Vector3 start = rb.transform.position;
             Vector3 target = rb.pendingMove ?? start;
@@ -235,21 +264,21 @@ namespace UnityEngine
                 if (rb.useGravity)
                     rb.velocity += gravity * dt;
                 target += rb.velocity * dt;
-                var solid = colliders.Where(c => c.attachedRigidbody == rb && !c.isTrigger).ToList();
+                var solid = colliders.Where(e => e.body == rb && !e.collider.isTrigger).Select(e => bounds[e.collider]).ToList();
                 if (solid.Count > 0)
                 {
-                    float bottom = solid.Min(c => c.bounds.min.y) - start.y;
-                    Bounds area = new Bounds(
-                        new Vector3(solid.Min(c => c.bounds.min.x), 0, solid.Min(c => c.bounds.min.z)) + new Vector3(target.x - start.x, 0, target.z - start.z),
-                        new Vector3(solid.Max(c => c.bounds.max.x), 0, solid.Max(c => c.bounds.max.z)) + new Vector3(target.x - start.x, 0, target.z - start.z));
+                    float bottom = solid.Min(b => b.min.y) - start.y;
+                    var shift = new Vector3(target.x - start.x, 0, target.z - start.z);
+                    var area = new Bounds(new Vector3(solid.Min(b => b.min.x), 0, solid.Min(b => b.min.z)) + shift,
+                                          new Vector3(solid.Max(b => b.max.x), 0, solid.Max(b => b.max.z)) + shift);
                     float before = start.y + bottom;
                     float after = target.y + bottom;
                     float support = float.NegativeInfinity;
-                    foreach (Collider c in colliders)
+                    foreach (var e in colliders)
                     {
-                        if (c.isTrigger || c.attachedRigidbody == rb)
+                        if (e.collider.isTrigger || e.body == rb)
                             continue;
-                        Bounds b = c.bounds;
+                        Bounds b = bounds[e.collider];
                         bool under = b.min.x < area.max.x - 0.001f && b.max.x > area.min.x + 0.001f &&
                                      b.min.z < area.max.z - 0.001f && b.max.z > area.min.z + 0.001f;
                         if (under && b.max.y <= before + StepUp && b.max.y > after && b.max.y > support)

@@ -77,6 +77,7 @@ namespace UnityEngine
             Vector3 scale = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
             GameObject oldRoot = root.gameObject;
+            Engine.Version++;
             if (parentRef != null)
                 parentRef.children.Remove(this);
             parentRef = p;

@@ -148,6 +148,7 @@ namespace UnityEngine.SceneManagement
         {
             if (go.transform.parent == null && scene.isLoaded)
                 go.sceneData = scene.data;
+            Engine.Version++;
         }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.QueueScene(sceneName, mode, false);
