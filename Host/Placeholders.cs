@@ -254,7 +254,7 @@ namespace Host
                 GameObject root = Make(kind.Key);
                 GameObject part = Child(root, "GameObject");
                 part.tag = "ob";
-                Box(part, new Vector3(0, 0.65f, 0), new Vector3(0.3f, 0.3f, 0.3f), false);
+                Box(part, new Vector3(0, 0.65f, 0), new Vector3(1f, 0.3f, 0.3f), false);
                 if (kind.Value == typeof(Obstacle_3) || kind.Value == typeof(Obstacle_5))
                     Child(root, "GameShadow_noscript");
                 if (kind.Value == typeof(Obstacle_5))

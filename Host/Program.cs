@@ -168,7 +168,7 @@ namespace Host
             {
                 Vector3 p = player.transform.position;
                 sb.Append(" player=(").Append(F(p.x, "0.00")).Append(',').Append(F(p.y, "0.00")).Append(',').Append(F(p.z, "0.00")).Append(')');
-                sb.Append(" speed=").Append(F(player.Speed, "0.0#"));
+                sb.Append(" speed=").Append(F(player.Speed, "0.##"));
                 sb.Append(" tile=").Append(Tile(player));
             }
             else

@@ -59,6 +59,31 @@ public sealed class GameDriver : IDisposable
 
     public Dictionary<string, string> Screen => Fields(Host.Program.Screen());
     public GameRoot Root => GameRoot.Instance;
+
+    /// <summary>Starts the run from the start screen.</summary>
+    public void StartRun()
+    {
+        Do("wait 1");
+        Do("click cliclMask");
+    }
+
+    /// <summary>Level 21 (the space key twice), started: its first stretch has no lessons and a
+    /// drop no faster than level 1's.</summary>
+    public void StartLevel21()
+    {
+        Do("wait 1");
+        Do("key space");
+        Do("key space");
+        Do("click cliclMask");
+    }
+
+    /// <summary>Waits, never tapping, until the run has ended.</summary>
+    public bool WaitForEnd(float seconds)
+    {
+        for (float t = 0; t < seconds && Screen["state"] != "End"; t += 0.1f)
+            Do("wait 0.1");
+        return Screen["state"] == "End";
+    }
     public DALTELIO_Player Player => GameRoot.Instance.player;
 
     /// <summary>

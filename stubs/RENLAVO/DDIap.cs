@@ -1,6 +1,6 @@
 // Stand-in for the app store, which is not rebuilt here: every purchase answers unpaid with an
 // error text and grants nothing, and a restore restores nothing. Only a test's own call to
-// MarkBoughtForTest makes an item count as bought.
+// SetBoughtForTest makes an item count as bought.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,10 +12,17 @@ namespace RENLAVO
 
         readonly HashSet<string> bought = new HashSet<string>();
 
-        /// <summary>For tests only: the store answers this item as bought from now on.</summary>
-        public void MarkBoughtForTest(string aItemID)
+        /// <summary>For tests only: the store answers this item as bought, or no longer.</summary>
+        public void SetBoughtForTest(string aItemID, bool isBought)
         {
-            bought.Add(aItemID);
+            if (isBought)
+            {
+                bought.Add(aItemID);
+            }
+            else
+            {
+                bought.Remove(aItemID);
+            }
         }
 
         public void Buy(string aItemID, IDDIAPCallback.OnBuy aOnBuy)
