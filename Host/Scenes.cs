@@ -92,7 +92,7 @@ namespace Host
             ui.title1 = Img("title1", u).transform;
             ui.title2 = Img("title2", u).transform;
             ui.titleChinese = Img("titleChinese", u).transform;
-            ui.taptoStartChinese = Placeholders.Sprite;
+            ui.taptoStartChinese = new Sprite { name = "tap_to_start_cn" };
             ui.Tap_to_start = Img("Tap_to_start", u).transform;
             ui.Tap_to_start.gameObject.AddComponent<UI_Animation_Tap_to_start>();
             ui.cur_level = Txt("cur_level", u);
@@ -113,7 +113,7 @@ namespace Host
             ui.tap_to_rePlay = Img("tap_to_rePlay", u).transform;
             ui.tap_to_rePlay.GetComponent<Image>().color = new Color(1, 1, 1, 0);
             ui.view_map = Btn("view_map", u, root.Func_展示小地图, false).transform;
-            ui.view_map.gameObject.AddComponent<ViewMapChangSp>().sp = Placeholders.Sprite;
+            ui.view_map.gameObject.AddComponent<ViewMapChangSp>().sp = new Sprite { name = "view_map_cn" };
             ui.saveMe = Btn("saveMe", u, root.Func_继续当前关卡, false).gameObject;
             ui.lowSpeed = Btn("lowSpeed", u, root.Func_点击lowSpeed, false).gameObject;
             ui.skip = Btn("skip", u, root.Func_点击Skip, false).gameObject;
@@ -144,7 +144,9 @@ namespace Host
             reset.yes = Btn("yes", panelRoot, reset.Click_Yes).GetComponent<Image>();
             reset.no = Btn("no", panelRoot, reset.Click_No).GetComponent<Image>();
             reset.word = Img("word", panelRoot);
-            reset.yesSp = reset.noSp = reset.wordSp = Placeholders.Sprite;
+            reset.yesSp = new Sprite { name = "yes_cn" };
+            reset.noSp = new Sprite { name = "no_cn" };
+            reset.wordSp = new Sprite { name = "word_cn" };
             ui.resetPanel = reset;
 
             // Outside the main UI: these stay while the mini map hides it.
@@ -213,7 +215,8 @@ namespace Host
         {
             var vip = Ui("VipRoot", null, typeof(VipRoot)).GetComponent<VipRoot>();
             Transform v = vip.transform;
-            vip.sprite_ios = vip.sprite_andorid = Placeholders.Sprite;
+            vip.sprite_ios = new Sprite { name = "ios" };
+            vip.sprite_andorid = new Sprite { name = "android" };
             vip.mask = Img("mask", v);
             vip.buy_mask = Img("buy_mask", v);
             vip.item1 = Img("item1", v);
