@@ -200,7 +200,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly)
+                    if (Attribute.IsDefined(f, typeof(NonSerializedAttribute)) || f.IsInitOnly)
                         continue;
                     bool copy = builtIn || f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
                     if (copy && (builtIn || Serializable(f.FieldType)))
