@@ -111,6 +111,11 @@ public class RunTests
         Assert.Equal(game.Root.next_new_map.Length, saved.next_array.Length);
         Assert.True(game.PlayUntil(() => game.Player.run && game.Player.exit_start, 10));
         Assert.Equal(("Game", "0"), (game.Screen["state"], game.Screen["stretch"]));
+
+        game.Relaunch();
+        string line = game.Do("wait 1");
+        Assert.Equal(("Start", "2", "2"), (GameDriver.Fields(line)["state"], GameDriver.Fields(line)["level"], GameDriver.Texts(line)["cur_level"]));
+        Assert.Equal(saved.cur_array[0].arr.Select(p => p.type), game.Root.list_list[0].Select(p => p.piece.type));
     }
 
     [Fact]
