@@ -126,25 +126,23 @@ namespace Host
             var list = items.Select(c => (item: c, label: c.name, top: c.transform)).ToList();
             for (int depth = 0; depth < 4; depth++)
             {
-                for (int i = 0; i < list.Count; i++)
-                {
-                    var (item, label, top) = list[i];
-                    if (top.parent != null && list.Count(o => o.label == label) > 1)
-                        list[i] = (item, top.parent.name + "/" + label, top.parent);
-                }
+                var repeated = list.GroupBy(x => x.label).Where(g => g.Count() > 1).Select(g => g.Key).ToHashSet();
+                list = list.Select(x => repeated.Contains(x.label) && x.top.parent != null
+                    ? (x.item, x.top.parent.name + "/" + x.label, x.top.parent) : x).ToList();
             }
             return list.Select(x => (x.item, x.label)).ToList();
         }
 
         static List<(Button button, string label)> Buttons() =>
-            Labelled(AllInScenes<Button>().Where(b => b.enabled && b.interactable && Shown(b)));
+            Labelled(OnTop<Button>().Where(b => b.enabled && b.interactable && Shown(b)));
 
-        static IEnumerable<T> AllInScenes<T>() where T : Component
+        /// <summary>What the screen shows: the scene loaded last covers the scenes under it.</summary>
+        static IEnumerable<T> OnTop<T>() where T : Component
         {
-            for (int i = 0; i < SceneManager.sceneCount; i++)
-                foreach (GameObject root in SceneManager.GetSceneAt(i).GetRootGameObjects())
-                    foreach (T c in root.GetComponentsInChildren<T>())
-                        yield return c;
+            Scene top = SceneManager.GetSceneAt(SceneManager.sceneCount - 1);
+            foreach (GameObject root in top.GetRootGameObjects())
+                foreach (T c in root.GetComponentsInChildren<T>())
+                    yield return c;
         }
 
         static string F(float f, string format) => f.ToString(format, CultureInfo.InvariantCulture);
@@ -178,7 +176,7 @@ namespace Host
             AudioSource music = RENLAVO.DDPool.GetMusicSource();
             sb.Append(" music=").Append(music != null && music.isPlaying ? music.clip.name : "none");
             sb.Append(" |");
-            foreach (var (text, label) in Labelled(AllInScenes<Text>().Where(t => t.enabled && Shown(t) && t.color.a > 0)))
+            foreach (var (text, label) in Labelled(OnTop<Text>().Where(t => t.enabled && Shown(t) && t.color.a > 0)))
                 sb.Append(' ').Append(label).Append('=').Append(text.text);
             sb.Append(" | buttons:");
             foreach (var (_, label) in Buttons())
