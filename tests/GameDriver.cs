@@ -26,9 +26,11 @@ public sealed class GameDriver : IDisposable
 
     void OnLog(string text, string stackTrace, LogType type) => Logs.Add(type == LogType.Log ? text : $"[{type}] {text}");
 
-    /// <summary>A launch is a new process: GamePref's lazy singleton starts anew.</summary>
+    /// <summary>A launch is a new process: GamePref's lazy singleton starts anew. The random
+    /// numbers are seeded, so that a run places its diamonds the same way each time.</summary>
     public void Launch()
     {
+        UnityEngine.Random.InitState(1);
         typeof(GamePref).GetField("_pref", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Host.Program.Boot(SaveFolder);
     }
