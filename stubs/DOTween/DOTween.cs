@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -13,8 +12,8 @@ namespace DG.Tweening
         static readonly List<Tween> tweens = new List<Tween>();
         internal static GameObject updater;
 
-        public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-            ShortcutExtensions.Make(new TweenerCore<float, float, FloatOptions>(), null, duration, () =>
+        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
+            ShortcutExtensions.Make(new Tweener(), null, duration, () =>
             {
                 float s = getter();
                 return p => setter(ShortcutExtensions.Lerp(s, endValue, p));

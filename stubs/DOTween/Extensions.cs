@@ -1,7 +1,5 @@
 // Stand-in for the DOTween tweening asset (not its code): settings, control calls and the DO... shortcuts.
 using System;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -98,41 +96,35 @@ namespace DG.Tweening
     {
         // ------------------------------------------------------------ Transform
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
+        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) =>
             Vec(t, duration, () => t.position, v => t.position = v, endValue, snapping);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform t, float endValue, float duration) =>
+        public static Tweener DOMoveY(this Transform t, float endValue, float duration) =>
             Axis(t, duration, () => t.position.y, y => { Vector3 v = t.position; v.y = y; t.position = v; }, endValue);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform t, Vector3 endValue, float duration) =>
+        public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration) =>
             Vec(t, duration, () => t.localPosition, v => t.localPosition = v, endValue, false);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveY(this Transform t, float endValue, float duration) =>
+        public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration) =>
             Axis(t, duration, () => t.localPosition.y, y => { Vector3 v = t.localPosition; v.y = y; t.localPosition = v; }, endValue);
 
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
             Rot(t, duration, () => t.rotation, q => t.rotation = q, endValue, mode);
 
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+        public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
             Rot(t, duration, () => t.localRotation, q => t.localRotation = q, endValue, mode);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform t, Vector3 endValue, float duration) =>
+        public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
             Vec(t, duration, () => t.localScale, v => t.localScale = v, endValue, false);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform t, float endValue, float duration) =>
+        public static Tweener DOScale(this Transform t, float endValue, float duration) =>
             t.DOScale(new Vector3(endValue, endValue, endValue), duration);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleX(this Transform t, float endValue, float duration) =>
+        public static Tweener DOScaleX(this Transform t, float endValue, float duration) =>
             Axis(t, duration, () => t.localScale.x, x => { Vector3 v = t.localScale; v.x = x; t.localScale = v; }, endValue);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleY(this Transform t, float endValue, float duration) =>
+        public static Tweener DOScaleY(this Transform t, float endValue, float duration) =>
             Axis(t, duration, () => t.localScale.y, y => { Vector3 v = t.localScale; v.y = y; t.localScale = v; }, endValue);
-
-        public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f) =>
-            t.DOShakePosition(duration, new Vector3(strength, strength, strength), vibrato, randomness);
-
-        public static Tweener DOShakePosition(this Transform t, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f) =>
-            Shake(t, duration, () => { Vector3 s = t.localPosition; return o => t.localPosition = s + o; }, strength, vibrato, randomness);
 
         public static Tweener DOShakeScale(this Transform t, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f) =>
             t.DOShakeScale(duration, new Vector3(strength, strength, strength), vibrato, randomness);
@@ -188,35 +180,29 @@ namespace DG.Tweening
 
         // ------------------------------------------------------------ Rigidbody
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Rigidbody rb, Vector3 endValue, float duration, bool snapping = false) =>
+        public static Tweener DOMove(this Rigidbody rb, Vector3 endValue, float duration, bool snapping = false) =>
             Vec(rb, duration, () => rb.position, v => rb.position = v, endValue, snapping);
 
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Rigidbody rb, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+        public static Tweener DORotate(this Rigidbody rb, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
             Rot(rb, duration, () => rb.rotation, q => rb.rotation = q, endValue, mode);
 
         // ------------------------------------------------------------ Camera
 
-        public static TweenerCore<Color, Color, ColorOptions> DOColor(this Camera c, Color endValue, float duration) =>
+        public static Tweener DOColor(this Camera c, Color endValue, float duration) =>
             Col(c, duration, () => c.backgroundColor, v => c.backgroundColor = v, endValue);
-
-        public static Tweener DOShakePosition(this Camera c, float duration, float strength = 3f, int vibrato = 10, float randomness = 90f) =>
-            c.DOShakePosition(duration, new Vector3(strength, strength, strength), vibrato, randomness);
 
         public static Tweener DOShakePosition(this Camera c, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f) =>
             Shake(c, duration, () => { Transform t = c.transform; Vector3 s = t.localPosition; return o => t.localPosition = s + o; }, strength, vibrato, randomness);
 
         // ------------------------------------------------------------ UI graphics and sprites
 
-        public static TweenerCore<Color, Color, ColorOptions> DOColor(this Graphic g, Color endValue, float duration) =>
-            Col(g, duration, () => g.color, v => g.color = v, endValue);
-
-        public static TweenerCore<Color, Color, ColorOptions> DOFade(this Graphic g, float endValue, float duration) =>
+        public static Tweener DOFade(this Graphic g, float endValue, float duration) =>
             Fade(g, duration, () => g.color, v => g.color = v, endValue);
 
-        public static TweenerCore<Color, Color, ColorOptions> DOColor(this SpriteRenderer r, Color endValue, float duration) =>
+        public static Tweener DOColor(this SpriteRenderer r, Color endValue, float duration) =>
             Col(r, duration, () => r.color, v => r.color = v, endValue);
 
-        public static TweenerCore<Color, Color, ColorOptions> DOFade(this SpriteRenderer r, float endValue, float duration) =>
+        public static Tweener DOFade(this SpriteRenderer r, float endValue, float duration) =>
             Fade(r, duration, () => r.color, v => r.color = v, endValue);
 
         // ------------------------------------------------------------ helpers
@@ -236,31 +222,27 @@ namespace DG.Tweening
         static Color Lerp(Color a, Color b, float p) => new Color(Lerp(a.r, b.r, p), Lerp(a.g, b.g, p), Lerp(a.b, b.b, p), Lerp(a.a, b.a, p));
         static Vector3 Snap(Vector3 v, bool snap) => snap ? new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)) : v;
 
-        static TweenerCore<Vector3, Vector3, VectorOptions> Vec(object target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end, bool snap) =>
-            Make(new TweenerCore<Vector3, Vector3, VectorOptions>(), target, duration, () =>
+        static Tweener Vec(object target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end, bool snap) =>
+            Make(new Tweener(), target, duration, () =>
             {
                 Vector3 s = get();
                 return p => set(Snap(Lerp(s, end, p), snap));
             });
 
         /// <summary>One axis of a vector; the other axes stay as they are each frame.</summary>
-        static TweenerCore<Vector3, Vector3, VectorOptions> Axis(object target, float duration, Func<float> get, Action<float> set, float end) =>
-            Make(new TweenerCore<Vector3, Vector3, VectorOptions>(), target, duration, () =>
+        static Tweener Axis(object target, float duration, Func<float> get, Action<float> set, float end) =>
+            Make(new Tweener(), target, duration, () =>
             {
                 float s = get();
                 return p => set(Lerp(s, end, p));
             });
 
         /// <summary>Fast: each end angle within 180 degrees of the start angle; FastBeyond360: the raw
-        /// angles; the AxisAdd modes add the given angles to the start rotation.</summary>
-        static TweenerCore<Quaternion, Vector3, QuaternionOptions> Rot(object target, float duration, Func<Quaternion> get, Action<Quaternion> set, Vector3 end, RotateMode mode) =>
-            Make(new TweenerCore<Quaternion, Vector3, QuaternionOptions>(), target, duration, () =>
+        /// angles.</summary>
+        static Tweener Rot(object target, float duration, Func<Quaternion> get, Action<Quaternion> set, Vector3 end, RotateMode mode) =>
+            Make(new Tweener(), target, duration, () =>
             {
                 Quaternion q = get();
-                if (mode == RotateMode.WorldAxisAdd)
-                    return p => set(Quaternion.Euler(Lerp(Vector3.zero, end, p)) * q);
-                if (mode == RotateMode.LocalAxisAdd)
-                    return p => set(q * Quaternion.Euler(Lerp(Vector3.zero, end, p)));
                 Vector3 s = q.eulerAngles;
                 Vector3 e = mode == RotateMode.Fast
                     ? new Vector3(s.x + Mathf.DeltaAngle(s.x, end.x), s.y + Mathf.DeltaAngle(s.y, end.y), s.z + Mathf.DeltaAngle(s.z, end.z))
@@ -268,16 +250,16 @@ namespace DG.Tweening
                 return p => set(Quaternion.Euler(Lerp(s, e, p)));
             });
 
-        static TweenerCore<Color, Color, ColorOptions> Col(object target, float duration, Func<Color> get, Action<Color> set, Color end) =>
-            Make(new TweenerCore<Color, Color, ColorOptions>(), target, duration, () =>
+        static Tweener Col(object target, float duration, Func<Color> get, Action<Color> set, Color end) =>
+            Make(new Tweener(), target, duration, () =>
             {
                 Color s = get();
                 return p => set(Lerp(s, end, p));
             });
 
         /// <summary>Alpha only; the colour's other channels stay as they are each frame.</summary>
-        static TweenerCore<Color, Color, ColorOptions> Fade(object target, float duration, Func<Color> get, Action<Color> set, float end) =>
-            Make(new TweenerCore<Color, Color, ColorOptions>(), target, duration, () =>
+        static Tweener Fade(object target, float duration, Func<Color> get, Action<Color> set, float end) =>
+            Make(new Tweener(), target, duration, () =>
             {
                 float s = get().a;
                 return p =>

@@ -9,9 +9,9 @@ namespace DG.Tweening
 
     public enum Ease { Linear, InSine, OutQuad, InBack, OutBack, Flash }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast, FastBeyond360 }
 
     /// <summary>A timeline: a delay, then `loops` loops (-1 = for ever) of one duration.</summary>
     public abstract class Tween
@@ -181,8 +181,7 @@ namespace DG.Tweening
 
         internal override float Duration => duration;
         internal override void Begin() => apply = setup();
-        internal override void RenderAt(int l, float u) =>
-            apply(DOTween.Evaluate(ease, u, overshoot) + (loopType == LoopType.Incremental ? l : 0));
+        internal override void RenderAt(int l, float u) => apply(DOTween.Evaluate(ease, u, overshoot));
     }
 
     /// <summary>Tweens placed on one timeline: Append after the others, Join with the last one.</summary>
@@ -235,18 +234,10 @@ namespace DG.Tweening.Core
 {
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
-
-    /// <summary>A tweener of a T1 value toward a T2 end value, typed as DOTween types it.</summary>
-    public sealed class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
-    {
-        internal TweenerCore() { }
-    }
 }
 
 namespace DG.Tweening.Plugins.Options
 {
+    /// <summary>Holds nothing: the game's `using DG.Tweening.Plugins.Options;` line needs the namespace.</summary>
     public struct FloatOptions { }
-    public struct VectorOptions { }
-    public struct QuaternionOptions { }
-    public struct ColorOptions { }
 }

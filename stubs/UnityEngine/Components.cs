@@ -2,7 +2,6 @@
 // animator, camera, renderers, sound, particles and assets.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -20,7 +19,7 @@ namespace UnityEngine
         public RuntimeAnimatorController(params AnimationClip[] clips) { animationClips = clips; }
     }
 
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
+    public enum AnimatorUpdateMode { UnscaledTime = 2 }
 
     public struct AnimatorStateInfo
     {
@@ -41,7 +40,6 @@ namespace UnityEngine
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
     }
 
     /// <summary>Holds its projection settings and colour; WorldToViewportPoint projects for real.</summary>
@@ -52,8 +50,6 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 1f);
         public float aspect => (float)Screen.width / Screen.height;
-
-        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
@@ -74,8 +70,6 @@ namespace UnityEngine
     }
 
     public class Sprite : Object { }
-
-    public class Texture : Object { }
 
     public class TextAsset : Object
     {
@@ -110,7 +104,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
     }
 
@@ -128,22 +121,12 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; }
 
         public bool isPlaying => startedAt >= 0 && clip != null && (loop || Time.unscaledTime - startedAt < clip.length);
 
         public void Play() => startedAt = Time.unscaledTime;
         public void Stop() => startedAt = -1;
-        public void Pause() => startedAt = -1;
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            clip = oneShot;
-            Play();
-        }
     }
 
     /// <summary>Plays for its duration (for ever when looping); nothing is drawn.</summary>
@@ -155,12 +138,7 @@ namespace UnityEngine
         public bool loop { get; set; }
 
         public bool isPlaying => startedAt >= 0 && (loop || Time.time - startedAt < duration);
-        public bool isStopped => !isPlaying;
 
         public void Play() => startedAt = Time.time;
-        public void Play(bool withChildren) => Play();
-        public void Stop() => startedAt = -1;
-        public void Stop(bool withChildren) => Stop();
-        public void Clear() { }
     }
 }

@@ -10,8 +10,6 @@ namespace UnityEngine
         public Vector3 min;
         public Vector3 max;
         public Bounds(Vector3 min, Vector3 max) { this.min = min; this.max = max; }
-        public Vector3 center => (min + max) * 0.5f;
-        public Vector3 size => max - min;
 
         internal bool Overlaps(Bounds o, float eps) =>
             min.x - eps <= o.max.x && max.x + eps >= o.min.x &&
@@ -103,10 +101,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 
     /// <summary>What OnCollisionEnter/Exit receive: the other collider and its object.</summary>
@@ -115,8 +109,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     /// <summary>
@@ -129,7 +121,6 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
 
         public Vector3 position
         {
@@ -145,7 +136,6 @@ namespace UnityEngine
 
         /// <summary>Moves the body there at the next physics step.</summary>
         public void MovePosition(Vector3 p) => pendingMove = p;
-        public void MoveRotation(Quaternion q) => transform.rotation = q;
     }
 
     public static class Physics
@@ -195,14 +185,11 @@ namespace UnityEngine
                 {
                     best = d;
                     hit = true;
-                    hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hit;
         }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
 
         /// <summary>One physics step: bodies move and land, then contact messages go out.</summary>
         internal static void Simulate(float dt)

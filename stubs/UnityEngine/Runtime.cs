@@ -100,12 +100,6 @@ namespace UnityEngine
                 Finish(co);
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in all.Where(c => c.routine == routine).ToList())
-                Finish(co);
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine co in all.Where(c => c.owner == (object)owner).ToList())
@@ -267,15 +261,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Mouse0 = 323, Mouse1, Mouse2
+        Space = 32
     }
 
     /// <summary>
@@ -291,17 +277,11 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> keysWanted = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
-
-        public static Vector3 mousePosition { get; set; } = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 
         public static bool GetMouseButtonDown(int button) => down[button];
         public static bool GetMouseButtonUp(int button) => up[button];
         public static bool GetMouseButton(int button) => held[button];
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
-        public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
-        public static bool anyKeyDown => keysDown.Count > 0 || down.Any(d => d);
 
         /// <summary>Host: press or release a mouse button from the next frame on.</summary>
         public static void SetMouseButton(int button, bool pressed) => wanted[button] = pressed;
@@ -324,7 +304,6 @@ namespace UnityEngine
             keysWanted.Clear();
             keysHeld.Clear();
             keysDown.Clear();
-            keysUp.Clear();
         }
 
         internal static void BeginFrame()
@@ -336,13 +315,9 @@ namespace UnityEngine
                 held[i] = wanted[i];
             }
             keysDown.Clear();
-            keysUp.Clear();
             foreach (KeyCode k in keysWanted)
                 if (!keysHeld.Contains(k))
                     keysDown.Add(k);
-            foreach (KeyCode k in keysHeld)
-                if (!keysWanted.Contains(k))
-                    keysUp.Add(k);
             keysHeld.Clear();
             keysHeld.UnionWith(keysWanted);
         }
@@ -352,7 +327,6 @@ namespace UnityEngine
             Array.Clear(down, 0, 3);
             Array.Clear(up, 0, 3);
             keysDown.Clear();
-            keysUp.Clear();
         }
     }
 
@@ -362,9 +336,7 @@ namespace UnityEngine
         public static int height { get; set; } = 1334;
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Log = 3, Exception = 4 }
 
     public static class Application
     {
@@ -375,11 +347,6 @@ namespace UnityEngine
 
         public static bool isPlaying { get; internal set; }
         public static string persistentDataPath { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin");
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
-
-        /// <summary>Writes the address that the player would open.</summary>
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 
         internal static void Log(string text, LogType type) => logMessageReceived?.Invoke(text, "", type);
     }
@@ -387,7 +354,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Log);
-        public static void LogWarning(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Warning);
         public static void LogError(object message) => Application.Log(message?.ToString() ?? "Null", LogType.Error);
         public static void LogException(Exception e) => Application.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace, LogType.Exception);
     }
@@ -434,8 +400,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
@@ -461,8 +425,6 @@ namespace UnityEngine
         /// <summary>An asset that the start registered under the path, or a text file under a
         /// Resources folder; a component type gives that component of a registered prefab.</summary>
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         public static Object Load(string path, Type type)
         {
@@ -492,10 +454,6 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
         public static int NameToLayer(string name) => Engine.layers.TryGetValue(name, out int l) ? l : -1;
-        public static int GetMask(params string[] names) => names.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | (1 << l));
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
     }
 }

@@ -1,14 +1,11 @@
 // Stand-in for the Unity engine (not Unity's code): the transform hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     /// <summary>Position, rotation and scale relative to the parent; world values follow the chain.</summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 localPos = Vector3.zero;
         internal Quaternion localRot = Quaternion.identity;
@@ -23,14 +20,10 @@ namespace UnityEngine
         }
 
         public Transform root => parentRef == null ? this : parentRef.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion localRotation { get => localRot; set => localRot = Quaternion.Normalize(value); }
         public Vector3 localScale { get => localScl; set => localScl = value; }
-        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 
         public Vector3 lossyScale => parentRef == null ? localScl : Vector3.Scale(parentRef.lossyScale, localScl);
 
@@ -52,12 +45,9 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(value);
         }
 
-        public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
@@ -116,51 +106,20 @@ namespace UnityEngine
             return t;
         }
 
-        public void SetPositionAndRotation(Vector3 pos, Quaternion rot)
+        /// <summary>In the transform's own axes.</summary>
+        public void Translate(Vector3 translation)
         {
-            position = pos;
-            rotation = rot;
+            position += rotation * translation;
         }
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        /// <summary>About an axis of the transform's own space.</summary>
+        public void Rotate(Vector3 axis, float angle)
         {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self)
-                localRotation = localRot * Quaternion.AngleAxis(angle, axis);
-            else
-                rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self)
-                localRotation = localRot * Quaternion.Euler(eulers);
-            else
-                rotation = Quaternion.Euler(eulers) * rotation;
+            localRotation = localRot * Quaternion.AngleAxis(angle, axis);
         }
 
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentRef)
-                if (t == p)
-                    return true;
-            return false;
-        }
-
-        internal IEnumerable<Transform> SelfAndDescendants()
-        {
-            yield return this;
-            foreach (Transform c in children.ToList())
-                foreach (Transform d in c.SelfAndDescendants())
-                    yield return d;
-        }
 
         public new T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 

@@ -15,8 +15,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
         {
@@ -50,19 +48,15 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => transform as RectTransform;
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
         public void SetNativeSize() { }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
     }
 
     public class Selectable : Behaviour
@@ -86,7 +80,6 @@ namespace UnityEngine.EventSystems
         internal GameObject selected;
         public static EventSystem current { get; } = new EventSystem();
         public GameObject currentSelectedGameObject => selected;
-        public void SetSelectedGameObject(GameObject go) => selected = go;
     }
 }
 
@@ -107,7 +100,6 @@ namespace UnityEngine.SceneManagement
 
         public string name => data?.name;
         public bool isLoaded => data != null && data.isLoaded;
-        public bool IsValid() => data != null;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -121,10 +113,7 @@ namespace UnityEngine.SceneManagement
         public override int GetHashCode() => data?.GetHashCode() ?? 0;
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => true;
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     /// <summary>Scenes come from the builders that the start registers; loading and unloading take
     /// effect at the end of the frame that asks for them.</summary>
@@ -132,16 +121,7 @@ namespace UnityEngine.SceneManagement
     {
         public static int sceneCount => Engine.loadedScenes.Count;
         public static Scene GetSceneAt(int index) => new Scene(Engine.loadedScenes[index]);
-        public static Scene GetActiveScene() => new Scene(Engine.activeScene);
         public static Scene GetSceneByName(string name) => new Scene(Engine.loadedScenes.LastOrDefault(s => s.name == name));
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded)
-                return false;
-            Engine.activeScene = scene.data;
-            return true;
-        }
 
         /// <summary>Moves a root object (and its children) into the scene.</summary>
         public static void MoveGameObjectToScene(GameObject go, Scene scene)
@@ -152,12 +132,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.QueueScene(sceneName, mode, false);
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            LoadScene(sceneName, mode);
-            return new AsyncOperation();
-        }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
