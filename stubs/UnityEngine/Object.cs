@@ -43,8 +43,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             (T)Cloner.Instantiate(original, null, true, position, rotation);
 
-        /// <summary>Takes effect at the end of the frame (or after t seconds).</summary>
-        public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
+        /// <summary>Takes effect at the end of the frame.</summary>
+        public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DontDestroyOnLoad(Object target) => Engine.DontDestroyOnLoad(target);
 
         /// <summary>The first active instance in a loaded scene, or null.</summary>
@@ -169,25 +169,18 @@ namespace UnityEngine
         public bool enabled
         {
             get => enabledFlag;
-            set
-            {
-                if (value == enabledFlag)
-                    return;
-                enabledFlag = value;
-                Engine.EnabledChanged(this);
-            }
+            set => enabledFlag = value;
         }
 
         public bool isActiveAndEnabled => enabledFlag && gameObject.activeInHierarchy;
     }
 
-    /// <summary>A script: the engine calls its Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate,
-    /// OnDisable, OnDestroy and contact messages, and runs its coroutines.</summary>
+    /// <summary>A script: the engine calls its Awake, Start, FixedUpdate, Update, LateUpdate and
+    /// contact messages, and runs its coroutines.</summary>
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken;
         internal bool started;
-        internal bool onEnableCalled;
 
         public static void print(object message) => Debug.Log(message);
 
