@@ -114,13 +114,13 @@ namespace UnityEngine
     /// </summary>
     internal static class Cloner
     {
-        internal static Object Instantiate(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        /// <summary>Under the parent with the original's local pose, else at pos and rot (or the
+        /// original's world pose).</summary>
+        internal static Object Instantiate(Object original, Transform parent, Vector3? pos, Quaternion? rot)
         {
             if (ReferenceEquals(original, null) || original.destroyed)
                 throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original is GameObject g ? g : (original as Component)?.gameObject;
-            if (src == null)
-                return original.CloneShallow();
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
 
             var map = new Dictionary<Object, Object>();
             GameObject clone;
@@ -134,16 +134,6 @@ namespace UnityEngine
                 if (parent != null)
                 {
                     clone.transform.SetParent(parent, false);
-                    if (pos.HasValue)
-                    {
-                        clone.transform.position = pos.Value;
-                        clone.transform.rotation = rot.Value;
-                    }
-                    else if (worldStays)
-                    {
-                        clone.transform.position = src.transform.position;
-                        clone.transform.rotation = src.transform.rotation;
-                    }
                 }
                 else
                 {
