@@ -135,7 +135,8 @@ public class DALTELIO_Item : MonoBehaviour
     }
     public void Func_购买vip回调(object obj)
     {
-        state = ItemState.已打开;
+        if (state != ItemState.已选中)
+            state = ItemState.已打开;
     }
 
     /// <summary>

@@ -296,8 +296,12 @@ public class DALTELIO_Player : MonoBehaviour {
             // and no VIP load is running. The early return skips all other input this frame.
             if (GameRoot.Instance.Cur_State == GameState.Game && exit_start && !die && UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject == null && !GameRoot.Instance.Is_Load_Vip && jump)
             {
-                mLastTouchBeganTime = Time.time;
-                wait_com = true;
+                if (Input.GetMouseButtonDown(0))
+                {
+                    mLastTouchBeganTime = Time.time;
+                    wait_com = true;
+                }
+                mCurrentGroundEvent = false;
                 return;
             }
         }
@@ -910,7 +914,7 @@ public class DALTELIO_Player : MonoBehaviour {
             {
                 GamePool.Spawn动物1(this);
             }
-            else if (strs[first_index] == "Success")
+            else if (strs[first_index] == "Idle2")
             {
                 GamePool.Spawn动物2(this);
             }
@@ -1004,7 +1008,7 @@ public class DALTELIO_Player : MonoBehaviour {
         else{
 			DALTELIO_Camera.Instance.passEnd = false;
             DALTELIO_Camera.Instance.isShot = true;
-            rigi.rotation = Quaternion.Euler(Vector3.forward);
+            rigi.rotation = Quaternion.Euler(Vector3.zero);
             DALTELIO_Camera.Instance.transform.rotation = Quaternion.Euler(new Vector3(45,0,0));
             ator.Play("Run");
             info = ator.GetCurrentAnimatorStateInfo(0);
@@ -1159,7 +1163,7 @@ public class DALTELIO_Player : MonoBehaviour {
 			DALTELIO_Camera.Instance.passEnd = false;
             DALTELIO_Camera.Instance.transform.rotation = Quaternion.Euler(new Vector3(45,0,0));
             DALTELIO_Camera.Instance.isShot = true;
-            rigi.rotation = Quaternion.Euler(Vector3.forward);
+            rigi.rotation = Quaternion.Euler(Vector3.zero);
             ator.Play("Run");
             info = ator.GetCurrentAnimatorStateInfo(0);
             Func_根据关卡等级设置初始速度();

@@ -8,11 +8,13 @@ public static class GameGlobalInit
 {
     /// <summary>
     /// Writes the state of the slot at index. One character is selected at a time: selecting one
-    /// turns the one selected before back to 已打开.
+    /// turns the one selected before back to 已打开; opening the selected one keeps it selected.
     /// </summary>
     public static void Func_修改存盘(int index, ItemState state)
     {
         char[] arr = GamePref.sInstance.PlayerItemStr.ToCharArray();
+        if (state == ItemState.已打开 && arr[index] == '2')
+            return;
         if (state == ItemState.已选中)
         {
             for (int i = 0; i < arr.Length; i++)

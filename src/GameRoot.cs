@@ -1064,12 +1064,11 @@ public class GameRoot : MonoBehaviour
                         break;
                     case ObType.Cube_8:
                         {
-                            // Cube_8 needs 8 straight cubes but advances only 5, so the next
-                            // window can overlap its tail.
+                            // Cube_8 needs 8 straight cubes and skips past all of them.
                             if (Map[i].type == PieceType.cube && Map[i + 1].type == PieceType.cube && Map[i + 2].type == PieceType.cube && Map[i + 3].type == PieceType.cube && Map[i + 4].type == PieceType.cube && Map[i + 5].type == PieceType.cube && Map[i + 6].type == PieceType.cube && Map[i + 7].type == PieceType.cube)
                             {
                                 list_record.Add(new RecordOb(i + 3, ObType.Cube_8));
-                                i = i + 5;
+                                i = i + 8;
                             }
                             else
                             {

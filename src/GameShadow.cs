@@ -51,7 +51,7 @@ public class GameShadow : MonoBehaviour
     /// </summary>
     public void Func_逐渐变小后变大(float time)
     {
-        // Kills the previous shrink so two calls in a row do not fight over the scale.
+        // Kills the previous shrink or regrow so two calls in a row do not fight over the scale.
         if (tw != null)
         {
             tw.Kill();
@@ -59,8 +59,7 @@ public class GameShadow : MonoBehaviour
         }
         tw = transform.DOScale(0.5f, time / 2).OnComplete(() =>
         {
-            // The regrow tween is not kept in tw, so a later call kills only the shrink step.
-            transform.DOScale(1f, time / 2);
+            tw = transform.DOScale(1f, time / 2);
         });
     }
 }

@@ -17,6 +17,7 @@ public class Obstacle_3 : Game_Obstacle
     }
 
     Tween twinit;
+    Tween twshadow;
     /// <summary>
     /// Kills any trigger tweens and restores the idle height of 1.5 so a reused obstacle starts
     /// from the same state.
@@ -35,12 +36,13 @@ public class Obstacle_3 : Game_Obstacle
         child.transform.localPosition = Vector3.up * 1.5f;
 
         // The idle bob and shadow pulse are created only once; Func_触发 kills the bob, so after a
-        // trigger the next Init starts a new one.
+        // trigger the next Init starts a new one, while the shadow pulse keeps running.
         if (twinit == null)
         {
             twinit = child.DOLocalMoveY(1.3f, 1f).SetEase(Ease.Flash, 2f).SetLoops(-1, LoopType.Restart);
 
-            shadow.DOScale(0.6f, 1f).SetEase(Ease.Flash, 2f).SetLoops(-1, LoopType.Restart);
+            if (twshadow == null)
+                twshadow = shadow.DOScale(0.6f, 1f).SetEase(Ease.Flash, 2f).SetLoops(-1, LoopType.Restart);
         }
     }
 

@@ -304,6 +304,7 @@ public class MainUIRoot : MonoBehaviour
             .Append(a)
             .Join(b)
             .SetLoops(-1, LoopType.Restart);
+        tw_tap_to_replay = DOTween.Sequence();
         tw_tap_to_replay.Join(c);
         tw_tap_to_replay.Join(tap_to_rePlay.GetComponent<Image>().DOFade(1, 0.5f).SetDelay(0.7f).OnComplete(() =>
         {

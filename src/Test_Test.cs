@@ -40,11 +40,9 @@ public class Test_Test : MonoBehaviour
             rigi.MovePosition(rigi.position + new Vector3(dir.x * vSpeed, hSpeed, dir.z * vSpeed) * Time.fixedDeltaTime);
         }
         
-        hSpeed -= mgravity * Time.fixedDeltaTime;
-
         if (jump)
         {
-
+            hSpeed -= mgravity * Time.fixedDeltaTime;
         }
     }
     void OnCollisionEnter(Collision collisioninfo)
@@ -52,6 +50,7 @@ public class Test_Test : MonoBehaviour
         if (jump)
         {
             jump = false;
+            hSpeed = 0;
         }
     }
 }

@@ -13,6 +13,8 @@ public partial class TouchAndHoldFinger : MonoBehaviour
         if (tw == null)
         {
             transform.localScale = Vector3.one;
+            spriteRendererBlue.enabled = true;
+            spriteRendererGreen.enabled = true;
             tw = transform.DORotate(Vector3.forward * 45, 1).OnComplete(() =>
             {
                 tw2 = transform.DORotate(Vector3.forward * 50, 0.2f).SetLoops(-1, LoopType.Yoyo);

@@ -58,19 +58,37 @@ public class FailureTests
     [Fact]
     public void Save_me_resets_the_stretch_with_its_diamonds_and_waits_for_a_tap()
     {
-        using var game = Fall();
-        var tiles = game.Root.list_list[0];
-        Assert.Contains(tiles, t => t.is_eat);
+        using var game = new GameDriver();
+        game.StartRun();
+        var tiles = game.Root.list_list[1];
+        Assert.True(game.PlayUntil(() => game.Root.count_存盘点 == 1 && tiles.Any(t => t.is_eat), 60));
+        Assert.True(game.WaitForEnd(15));
         game.Do("wait 2.5");
         var s = GameDriver.Fields(game.Do("click saveMe"));
         Assert.Equal("Game", s["state"]);
         Assert.True(tiles.Where(t => t.is_diamond).All(t => !t.is_eat && t.GetComponentInChildren<DALTELIO_Food>() != null));
-        Vector3 start = game.Root.cur_new_map[0].arr[0].pos + Vector3.up * 0.5f;
+        Vector3 start = game.Root.cur_new_map[1].arr[0].pos + Vector3.up * 0.5f;
         game.Do("wait 1");
         Assert.Equal(start, game.Player.transform.position);
         game.Do("tap");
         game.Do("wait 0.5");
         Assert.True(game.Player.transform.position.z > start.z + 0.5f);
+    }
+
+    [Fact]
+    public void Save_me_sets_a_sprung_floating_obstacle_back_with_one_shadow_pulse()
+    {
+        using var game = Fall();
+        // A floating obstacle placed on a tile as the map builder places one, then sprung.
+        MonoPiece tile = game.Root.list_list[0][2];
+        Game_Obstacle ob = Object.Instantiate(game.Root.c1, tile.transform);
+        ob.Init();
+        tile.ob = ob;
+        ob.Func_触发(game.Player);
+        game.Do("wait 2.5");
+        game.Do("click saveMe");
+        Assert.False(ob.touch);
+        Assert.Equal(1, DG.Tweening.DOTween.Kill(ob.transform.Find("GameShadow_noscript")));
     }
 
     [Fact]
@@ -112,7 +130,7 @@ public class FailureTests
         game.Do("wait 2.5");
         s = GameDriver.Fields(game.Do("click skip"));
         Assert.Equal(("Game", "22", "0"), (s["state"], s["level"], s["stretch"]));
-        game.Do("wait 6");
+        game.Do("wait 4");
         Assert.True(game.Player.run);
     }
 

@@ -23,6 +23,34 @@ public class RunTests
     }
 
     [Fact]
+    public void A_tap_buffered_in_the_air_serves_one_landing_only()
+    {
+        // Level 121's sixth stretch has three jumps in a row: from tile 30, then from the landing
+        // tiles 32 and 34. Skips lead there.
+        using var game = new GameDriver();
+        game.Do("wait 1");
+        for (int i = 0; i < 12; i++)
+            game.Do("key space");
+        game.Do("click cliclMask");
+        while (game.Root.count_存盘点 < 5)
+        {
+            game.Root.Count_失败次数 = 19;
+            Assert.True(game.WaitForEnd(15));
+            game.Do("wait 2.5");
+            game.Do("click skip");
+            game.Do("tap");
+        }
+        var tiles = game.Root.list_list[5];
+        Assert.True(tiles[32].piece.com.jump && tiles[34].piece.com.jump);
+        Assert.True(game.PlayUntil(() => game.Player.Jump && tiles[30].useed_CM, 40));
+        game.Do("wait 0.75");
+        game.Do("tap");
+        Assert.True(game.WaitForEnd(3));
+        Assert.True(tiles[32].useed_CM);
+        Assert.False(tiles[34].useed_CM);
+    }
+
+    [Fact]
     public void Without_a_tap_the_player_falls_at_the_next_gap_and_the_run_ends()
     {
         using var game = new GameDriver();

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    /// <summary>Chained settings; on a null tween they do nothing.</summary>
+    /// <summary>Chained settings; on a null tween they do nothing. Append and Join need a sequence.</summary>
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween => t.SetEase(ease, 1.70158f);
@@ -61,13 +61,13 @@ namespace DG.Tweening
 
         public static Sequence Append(this Sequence s, Tween t)
         {
-            s?.Add(t, false);
+            s.Add(t, false);
             return s;
         }
 
         public static Sequence Join(this Sequence s, Tween t)
         {
-            s?.Add(t, true);
+            s.Add(t, true);
             return s;
         }
     }
