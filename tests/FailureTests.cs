@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>After a failure: the failure screen, save me, slow mode, skip, mini map, replay, and
-/// ten levels on (JOBS 12 to 18).</summary>
+/// ten levels on.</summary>
 public class FailureTests
 {
     /// <summary>Level 21 with the given failures counted before; no tap, so the player falls at

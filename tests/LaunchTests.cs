@@ -5,7 +5,7 @@ using RENLAVO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Launch, start, resume, the editor tool and the saved settings (JOBS 1, 2, 9, 24, 25).</summary>
+/// <summary>Launch, start, resume, the editor tool and the saved settings.</summary>
 public class LaunchTests
 {
     [Fact]

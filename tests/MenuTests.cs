@@ -3,8 +3,7 @@ using RENLAVO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start screen's menu, the red point and the components that sit in the scenes
-/// (JOBS 19 to 21).</summary>
+/// <summary>The start screen's menu, the red point and the components that sit in the scenes.</summary>
 public class MenuTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The test components (JOBS 26) and the rules that the jobs rest on.</summary>
+/// <summary>The test components and the rules that the jobs rest on.</summary>
 public class RuleTests : System.IDisposable
 {
     readonly List<string> logs = new List<string>();

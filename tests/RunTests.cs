@@ -5,7 +5,7 @@ using RENLAVO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The run along the path (JOBS 3 to 8, 10, 11).</summary>
+/// <summary>The run along the path.</summary>
 public class RunTests
 {
     [Fact]

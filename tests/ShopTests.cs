@@ -3,7 +3,7 @@ using RENLAVO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The character scene and the vip scene (JOBS 22, 23).</summary>
+/// <summary>The character scene and the vip scene.</summary>
 public class ShopTests
 {
     static GameDriver OpenCharacters(int diamonds)
