@@ -411,46 +411,45 @@ public class GameRoot : MonoBehaviour
     /// </summary>
     public DALTELIO_Player Func_根据动物类型加载prefab(PlayerType _type)
     {
-        DALTELIO_Player player = null;
+        DALTELIO_Player prefab = null;
         switch (_type)
         {
-            case PlayerType.Cat:    player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cat"); break;
-            case PlayerType.Dog:    player = DDResourcesDD.Load<DALTELIO_Player>("Player/Dog"); break;
-            case PlayerType.Owl:    player = DDResourcesDD.Load<DALTELIO_Player>("Player/Owl"); break;
-            case PlayerType.Rat:    player = DDResourcesDD.Load<DALTELIO_Player>("Player/Rat"); break;
-            case PlayerType.Turtle: player = DDResourcesDD.Load<DALTELIO_Player>("Player/Turtle"); break;
-            case PlayerType.Chicken: player = DDResourcesDD.Load<DALTELIO_Player>("Player/Chicken"); break;
-            case PlayerType.cube_bear:  player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Bear"); break;           
-            case PlayerType.cube_cat:       player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Cat"); break;
-            case PlayerType.cube_cow:       player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Cow"); break;
-            case PlayerType.cube_dog:       player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Dog"); break;
-            case PlayerType.cube_fox:       player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Fox"); break;
-            case PlayerType.cube_goat:      player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Goat"); break;
-            case PlayerType.cube_goral:     player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Goral"); break;
-            case PlayerType.cube_hippopotamus: player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Hippopotamus"); break;
-            case PlayerType.cube_koala:     player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Koala"); break;
-            case PlayerType.cube_lion:      player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Lion"); break;
-            case PlayerType.cube_monkey:    player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Monkey"); break;
-            case PlayerType.cube_orangutan: player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Orangutan"); break;
-            case PlayerType.cube_panda:     player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Panda"); break;
-            case PlayerType.cube_pig:       player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Pig"); break;
-            case PlayerType.cube_rabbit:    player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Rabbit"); break;
-            case PlayerType.cube_raccoon:   player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Raccoon"); break;
-            case PlayerType.cube_rhino:     player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Rhino"); break;
-            case PlayerType.cube_sheep:     player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-sheep"); break;
-            case PlayerType.cube_sloth:     player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Sloth"); break;
-            case PlayerType.cube_tiger:     player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Tiger"); break;
-            case PlayerType.cube_turtle:    player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Turtle"); break;
-            case PlayerType.cube_wolf:      player = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Wolf"); break;
-            case PlayerType.penguin:        player = DDResourcesDD.Load<DALTELIO_Player>("Player/Penguin"); break;
+            case PlayerType.Cat:    prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cat"); break;
+            case PlayerType.Dog:    prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Dog"); break;
+            case PlayerType.Owl:    prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Owl"); break;
+            case PlayerType.Rat:    prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Rat"); break;
+            case PlayerType.Turtle: prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Turtle"); break;
+            case PlayerType.Chicken: prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Chicken"); break;
+            case PlayerType.cube_bear:  prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Bear"); break;           
+            case PlayerType.cube_cat:       prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Cat"); break;
+            case PlayerType.cube_cow:       prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Cow"); break;
+            case PlayerType.cube_dog:       prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Dog"); break;
+            case PlayerType.cube_fox:       prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Fox"); break;
+            case PlayerType.cube_goat:      prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Goat"); break;
+            case PlayerType.cube_goral:     prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Goral"); break;
+            case PlayerType.cube_hippopotamus: prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Hippopotamus"); break;
+            case PlayerType.cube_koala:     prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Koala"); break;
+            case PlayerType.cube_lion:      prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Lion"); break;
+            case PlayerType.cube_monkey:    prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Monkey"); break;
+            case PlayerType.cube_orangutan: prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Orangutan"); break;
+            case PlayerType.cube_panda:     prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Panda"); break;
+            case PlayerType.cube_pig:       prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Pig"); break;
+            case PlayerType.cube_rabbit:    prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Rabbit"); break;
+            case PlayerType.cube_raccoon:   prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Raccoon"); break;
+            case PlayerType.cube_rhino:     prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Rhino"); break;
+            case PlayerType.cube_sheep:     prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-sheep"); break;
+            case PlayerType.cube_sloth:     prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Sloth"); break;
+            case PlayerType.cube_tiger:     prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Tiger"); break;
+            case PlayerType.cube_turtle:    prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Turtle"); break;
+            case PlayerType.cube_wolf:      prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Cube-Animal-Wolf"); break;
+            case PlayerType.penguin:        prefab = DDResourcesDD.Load<DALTELIO_Player>("Player/Penguin"); break;
             default: break;
         }
-        // this.player is the field; the local player is the loaded prefab.
         if (this.player != null)
         {
             Destroy(this.player.gameObject);
         }
-        return player;
+        return prefab;
     }
 
     /// <summary>
@@ -969,15 +968,13 @@ public class GameRoot : MonoBehaviour
 
                 if (Map[i].type == PieceType.cube && rand >= rand_max)
                 {
+                    if (Map[i].dir == Dir.left || Map[i].dir == Dir.right)
                     {
-                        if (Map[i].dir == Dir.left || Map[i].dir == Dir.right)
-                        {
-                            Map[i].type = PieceType.row_cuboid;
-                        }
-                        else if (Map[i].dir == Dir.up)
-                        {
-                            Map[i].type = PieceType.col_cuboid;
-                        }
+                        Map[i].type = PieceType.row_cuboid;
+                    }
+                    else if (Map[i].dir == Dir.up)
+                    {
+                        Map[i].type = PieceType.col_cuboid;
                     }
                 }
             }
@@ -1129,13 +1126,12 @@ public class GameRoot : MonoBehaviour
             }
         }
         // Map index 1..28 picks the tile set and weather. The value 0 is avoided.
-        int PointIndex = (int)(UnityEngine.Random.value * 29);
-        if (PointIndex < 1)
+        int map_index = (int)(UnityEngine.Random.value * 29);
+        if (map_index < 1)
         {
-            PointIndex++;
+            map_index++;
         }
-        Map ob = new Map(Map, PointIndex);
-        return ob;
+        return new Map(Map, map_index);
     }
 
 
@@ -1483,13 +1479,13 @@ public class GameRoot : MonoBehaviour
     /// <param name="index"></param>
     public void Func_加载预设(int index)
     {
-        empty_pf = DDResourcesDD.Load<MonoPiece>($"empty");
+        empty_pf = DDResourcesDD.Load<MonoPiece>("empty");
         cube_pf = DDResourcesDD.Load<MonoPiece>($"{index}/cube");
 
         row_cuboid_pf = DDResourcesDD.Load<MonoPiece>($"{index}/row_cuboid");
         col_cuboid_pf = DDResourcesDD.Load<MonoPiece>($"{index}/col_cuboid");
 
-        start_pf = DDResourcesDD.Load<MonoPiece>($"start");
+        start_pf = DDResourcesDD.Load<MonoPiece>("start");
         end_pf = DDResourcesDD.Load<MonoPiece>($"{index}/end");
         cir_pf = DDResourcesDD.Load<MonoPiece>($"{index}/cir");
 
@@ -1575,10 +1571,10 @@ public class GameRoot : MonoBehaviour
     /// 根据数组实例化地图
     /// </summary>
     /// <param name="Map"></param>
-    public void Func_根据数组实例化地图_存盘点(Piece[] Map, int rand, int number)
+    public void Func_根据数组实例化地图_存盘点(Piece[] Map, int map_index, int number)
     {
 
-        Func_加载预设(rand);
+        Func_加载预设(map_index);
         List<MonoPiece> list = new List<MonoPiece>();
         for (int i = 0; i < Map.Length; i++)
         {
@@ -1735,10 +1731,10 @@ public class GameRoot : MonoBehaviour
     /// 根据数组实例化地图
     /// </summary>
     /// <param name="Map"></param>
-    public void Func_根据数组实例化地图(Piece[] Map, int rand)
+    public void Func_根据数组实例化地图(Piece[] Map, int map_index)
     {
 
-        Func_加载预设(rand);
+        Func_加载预设(map_index);
         List<MonoPiece> list = new List<MonoPiece>();
         for (int i = 0; i < Map.Length; i++)
         {
@@ -1882,10 +1878,10 @@ public class GameRoot : MonoBehaviour
     /// 根据数组实例化地图
     /// </summary>
     /// <param name="Map"></param>
-    public IEnumerator E_Func_根据数组实例化地图(Piece[] Map, int rand)
+    public IEnumerator E_Func_根据数组实例化地图(Piece[] Map, int map_index)
     {
 
-        Func_加载预设(rand);
+        Func_加载预设(map_index);
         List<MonoPiece> list = new List<MonoPiece>();
         for (int i = 0; i < Map.Length; i++)
         {
@@ -2031,10 +2027,10 @@ public class GameRoot : MonoBehaviour
     /// 根据数组实例化地图
     /// </summary>
     /// <param name="Map"></param>
-    public IEnumerator E_Func_根据数组实例化地图_存盘点(Piece[] Map, int rand, int number)
+    public IEnumerator E_Func_根据数组实例化地图_存盘点(Piece[] Map, int map_index, int number)
     {
 
-        Func_加载预设(rand);
+        Func_加载预设(map_index);
         List<MonoPiece> list = new List<MonoPiece>();
         for (int i = 0; i < Map.Length; i++)
         {
@@ -2196,7 +2192,7 @@ public class GameRoot : MonoBehaviour
         {
             count_cur += maps[i].arr.Length;
         }
-        float f = ((float)count_cur / (float)count_all) * 100f;
+        float f = ((float)count_cur / count_all) * 100f;
         return (int)f;
     }
 
@@ -2860,7 +2856,7 @@ public class GameRoot : MonoBehaviour
         else
         {
             GamePool.Spawn按钮点击(this);
-            DDLoadLevel.LoadRoot("main");
+            DDLoadLevel.LoadRoot(DALTELIO_SceneName.main);
         }
     }
     #endregion
@@ -3038,12 +3034,12 @@ public class GameRoot : MonoBehaviour
         // so they do not block the restart.
         if (count_存盘点 == 0)
         {
-            Transform[] player2 = list_list[0][0].GetComponentsInChildren<Transform>();
-            for (int i = 0; i < player2.Length; i++)
+            Transform[] children = list_list[0][0].GetComponentsInChildren<Transform>();
+            for (int i = 0; i < children.Length; i++)
             {
-                if (player2[i].gameObject.CompareTag("player2"))
+                if (children[i].gameObject.CompareTag("player2"))
                 {
-                    player2[i].gameObject.SetActive(false);
+                    children[i].gameObject.SetActive(false);
                     break;
                 }
             }
@@ -3237,12 +3233,12 @@ public class GameRoot : MonoBehaviour
 
         if (count_存盘点 == 0)
         {
-            Transform[] player2 = list_list[0][0].GetComponentsInChildren<Transform>();
-            for (int i = 0; i < player2.Length; i++)
+            Transform[] children = list_list[0][0].GetComponentsInChildren<Transform>();
+            for (int i = 0; i < children.Length; i++)
             {
-                if (player2[i].gameObject.CompareTag("player2"))
+                if (children[i].gameObject.CompareTag("player2"))
                 {
-                    player2[i].gameObject.SetActive(false);
+                    children[i].gameObject.SetActive(false);
                     break;
                 }
             }
@@ -3632,12 +3628,12 @@ public class GameRoot : MonoBehaviour
         #endregion
 
 
-        Transform[] player2 = list_list[0][0].GetComponentsInChildren<Transform>();
-        for (int i = 0; i < player2.Length; i++)
+        Transform[] children = list_list[0][0].GetComponentsInChildren<Transform>();
+        for (int i = 0; i < children.Length; i++)
         {
-            if (player2[i].gameObject.CompareTag("player2"))
+            if (children[i].gameObject.CompareTag("player2"))
             {
-                player2[i].gameObject.SetActive(false);
+                children[i].gameObject.SetActive(false);
                 break;
             }
         }
@@ -3674,7 +3670,7 @@ public class GameRoot : MonoBehaviour
             tw.Pause();
         }
         // Ignored while the player scene is loaded.
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }
@@ -3859,7 +3855,7 @@ public class GameRoot : MonoBehaviour
         for (int i = 0; i < arr.Length; i++)
         {
             GameObject go = Instantiate(Func_传入一个char返回一个预设(arr[i]), parent);
-            go.transform.localPosition = new Vector3(0 + i * f_份额, 2.2f, 0);
+            go.transform.localPosition = new Vector3(i * f_份额, 2.2f, 0);
             go.transform.localScale = Vector3.one * f_scale;
             list.Add(go);
         }
@@ -4039,12 +4035,12 @@ public class GameRoot : MonoBehaviour
                 if (UnityEngine.Random.Range(0f, 1f) > 0.5f)
                 {
 
-                    var langan = Instantiate(langan_Prefab, cube.transform);
+                    Instantiate(langan_Prefab, cube.transform);
                 }
                 else
                 {
 
-                    var langan = Instantiate(FireHydrant_noob, cube.transform);
+                    Instantiate(FireHydrant_noob, cube.transform);
                 }
             }
         }
