@@ -322,10 +322,6 @@ public class DALTELIO_Item : MonoBehaviour
                 StartCoroutine(Func_广告解锁角色作动画());
             }
         }
-        else
-        {
-            return;
-        }
     }
     /// <summary>
     /// The event is raised after the increment, so listeners already see the new count.
@@ -428,24 +424,24 @@ public class DALTELIO_Item : MonoBehaviour
     /// </summary>
     public void Func_根据看广告次数初始化()
     {
-        int a = GamePref.sInstance.LookAdsCount;
-        if (a >= Daltelio_Item_Data.chicken_要求看广告的次数 && type == PlayerType.Chicken)
+        int ads_count = GamePref.sInstance.LookAdsCount;
+        if (ads_count >= Daltelio_Item_Data.chicken_要求看广告的次数 && type == PlayerType.Chicken)
         {
             GameGlobalInit.Func_修改存盘(index, ItemState.已打开);
         }
-        else if (a >= Daltelio_Item_Data.turtle_要求看广告的次数 && type == PlayerType.Turtle)
+        else if (ads_count >= Daltelio_Item_Data.turtle_要求看广告的次数 && type == PlayerType.Turtle)
         {
             GameGlobalInit.Func_修改存盘(index, ItemState.已打开);
         }
-        else if (a >= Daltelio_Item_Data.rat_要求看广告的次数 && type == PlayerType.Rat)
+        else if (ads_count >= Daltelio_Item_Data.rat_要求看广告的次数 && type == PlayerType.Rat)
         {
             GameGlobalInit.Func_修改存盘(index, ItemState.已打开);
         }
-        else if (a >= Daltelio_Item_Data.owl_要求看广告的次数 && type == PlayerType.Owl)
+        else if (ads_count >= Daltelio_Item_Data.owl_要求看广告的次数 && type == PlayerType.Owl)
         {
             GameGlobalInit.Func_修改存盘(index, ItemState.已打开);
         }
-        else if(a >= Daltelio_Item_Data.dog_要求看广告的次数 && type == PlayerType.Dog)
+        else if(ads_count >= Daltelio_Item_Data.dog_要求看广告的次数 && type == PlayerType.Dog)
         {
             GameGlobalInit.Func_修改存盘(index,ItemState.已打开);
         }
@@ -547,7 +543,7 @@ public class DALTELIO_Item : MonoBehaviour
             // half a unit above it.
             if (GameRoot.Instance.Cur_State == GameState.Start)
             {
-                GameRoot.Instance.player = (DALTELIO_Player)Instantiate(GameRoot.Instance.Func_根据动物类型加载prefab(type), GameRoot.Instance.cur_new_map[GameRoot.Instance.count_存盘点].arr[0].pos + Vector3.up * 0.5f, Quaternion.Euler(Vector3.zero));
+                GameRoot.Instance.player = Instantiate(GameRoot.Instance.Func_根据动物类型加载prefab(type), GameRoot.Instance.cur_new_map[GameRoot.Instance.count_存盘点].arr[0].pos + Vector3.up * 0.5f, Quaternion.Euler(Vector3.zero));
                 GameRoot.Instance.Cur_Player_Type = type;
                 GameRoot.Instance.player.Func_根据关卡等级设置初始速度();
                 GameRoot.Instance.player.Func_start界面动画();

@@ -217,11 +217,9 @@ public class DALTELIO_Player : MonoBehaviour {
 
                // Speed reads 2 during a jump. If the player falls mid-jump, the pre-jump speed is
                // put back.
-               if(Speed == 2 && temp_speed!=0)
+               if(Speed == Speed_跳跃的hSpeed && temp_speed!=0)
                     Speed = temp_speed;
                 GameRoot.Instance.gameshadow.gameObject.SetActive(false);
-
-                Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 
                 GameRoot.Instance.Cur_State = GameState.End;
                 GameRoot.Instance.pos_失败标志 = new Vector3(transform.position.x, transform.position.y + 1,transform.position.z);
@@ -281,9 +279,7 @@ public class DALTELIO_Player : MonoBehaviour {
                 if (pie != null && pie.touch != null && !pie.touch.play_cir && !pie.touch.play_com)
                 {
                  
-                    float cur = Speed;
-                    float pre = 0.5f / cur;
-                    pie.touch.Func_循环动画(pre);
+                    pie.touch.Func_循环动画(0.5f / Speed);
                 }
             }
         }
@@ -399,7 +395,7 @@ public class DALTELIO_Player : MonoBehaviour {
                             if (Speed >= temp_speed)
                                 temp_speed = Speed;
                             Jump = true;
-                            Speed = 2;
+                            Speed = Speed_跳跃的hSpeed;
                             // Adding up gives the movement a vertical part. FixedUpdate multiplies
                             // dir.y by hSpeed, not by Speed.
                             dir += Vector3.up;
@@ -683,7 +679,7 @@ public class DALTELIO_Player : MonoBehaviour {
                                     if (Speed >= temp_speed)
                                         temp_speed = Speed;
                                     Jump = true;
-                                    Speed = 2;
+                                    Speed = Speed_跳跃的hSpeed;
                                     dir += Vector3.up;
                                     print("落地跳跃");
                                     hSpeed = Speed_跳跃的vSpeed;
@@ -835,7 +831,7 @@ public class DALTELIO_Player : MonoBehaviour {
             MonoPiece mn = collisioninfo.transform.parent.GetComponent<MonoPiece>();
             if (mn != null && mn.is_diamond && !mn.is_eat)
             {
-                if ((speed_ps != null))
+                if (speed_ps != null)
                     speed_ps.gameObject.SetActive(false);
                 GameRoot.Instance.count_连续吃到钻石 = 0;
             }
@@ -901,9 +897,7 @@ public class DALTELIO_Player : MonoBehaviour {
 
 
         string[] strs = new string[] { "Rolling", "Idle2", "Idle1" };
-        int first_index = 0;
-
-        first_index = UnityEngine.Random.Range(0, 3);
+        int first_index = UnityEngine.Random.Range(0, 3);
 
 
         int record_index = 0;
@@ -1128,13 +1122,13 @@ public class DALTELIO_Player : MonoBehaviour {
             yield return new WaitForSeconds(Func_获取动画时间长度("Rolling"));
             // For cube animals, Jump is played at double animator speed for half the clip's time.
             // The earlier animator speed is then restored.
-            float temp_speed = ator.speed;
+            float ator_speed = ator.speed;
             ator.speed = 2f;
             ator.Play("Jump", 0, 0);
 
             transform.DORotate(Vector3.zero, Func_获取动画时间长度("Jump")*0.5f);
             yield return new WaitForSeconds(Func_获取动画时间长度("Jump") * 0.5f);
-            ator.speed = temp_speed;
+            ator.speed = ator_speed;
         }
         if (type == PlayerType.penguin)
         {

@@ -7,7 +7,6 @@ using DG.Tweening;
 public class Obstacle_1 : Game_Obstacle
 {
     private Tween tw;
-    static TweenCallback hg;
     public override void Awake()
     {
         base.Awake();
@@ -29,13 +28,13 @@ public class Obstacle_1 : Game_Obstacle
         }
         touch = true;
 
-        float time = 2.5f;
+        float distance = 2.5f;
         // Grows faster when the player moves faster; at Speed 5 it takes 0.5 s, and in about half
         // the cases it is cut to between 70% and 100% of that.
-        float ssss = time / player.Speed;
+        float time = distance / player.Speed;
         if (Random.Range(0, 1f) > 0.5f)
         {
-            ssss *= Random.Range(0.7f, 1f);
+            time *= Random.Range(0.7f, 1f);
         }
         ParticleSystem ps = GamePool.Spawn_植物破土(this);
         GamePool.Spawn植物冒出(this);
@@ -43,7 +42,7 @@ public class Obstacle_1 : Game_Obstacle
         ps.transform.SetParent(transform);
         ps.transform.localPosition = Vector3.zero;
         ps.transform.localRotation = Quaternion.Euler(new Vector3(-90, 0, 0));
-        tw = child.transform.DOScale(1, ssss).SetEase(Ease.OutBack).OnComplete(() =>
+        tw = child.transform.DOScale(1, time).SetEase(Ease.OutBack).OnComplete(() =>
         {
         });
     }

@@ -8,7 +8,6 @@ public class Obstacle_2 : Game_Obstacle
 {
     private Tween tw;
     private Tween tw1;
-    static TweenCallback hi;
     public override void Awake()
     {
         base.Awake();
@@ -37,20 +36,20 @@ public class Obstacle_2 : Game_Obstacle
         }
         touch = true;
 
-        float time = 2.5f;
+        float distance = 2.5f;
         // Grow time is 2.5 divided by the player's speed, cut at random to 70% to 100% about half
         // the time.
-        float ssss = time / player.Speed;
+        float time = distance / player.Speed;
         if (Random.Range(0, 1f) > 0.5f)
         {
-            ssss *= Random.Range(0.7f, 1f);
+            time *= Random.Range(0.7f, 1f);
         }
         ParticleSystem ps = GamePool.Spawn_植物破土(this);
         GamePool.Spawn植物冒出(this);
         ps.transform.SetParent(transform);
         ps.transform.localPosition = Vector3.zero;
         ps.transform.localRotation = Quaternion.Euler(new Vector3(-90, 0, 0));
-        tw1 = child.transform.DOScale(1, ssss).SetEase(Ease.OutBack).OnComplete(() =>
+        tw1 = child.transform.DOScale(1, time).SetEase(Ease.OutBack).OnComplete(() =>
         {
         });
 
