@@ -49,6 +49,6 @@ public class ChangePlayer : MonoBehaviour
     public void Func_点击vip()
     {
         GamePool.Spawn按钮点击(this);
-        RENLAVO.DDLoadLevel.PushScene("vip");
+        RENLAVO.DDLoadLevel.PushScene(DALTELIO_SceneName.vip);
     }
 }

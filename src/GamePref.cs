@@ -15,10 +15,6 @@ public partial class GamePref
 
     private GamePref()
     {
-        if (Application.isPlaying)
-        {
-
-        }
         // Init fills defaults only on first run; later constructions keep the stored values.
         Init();
     }
@@ -79,7 +75,7 @@ public partial class GamePref
             string key = System.Reflection.MethodInfo.GetCurrentMethod().Name.Substring(4);
             // Uses the defaulted read, so a missing key means not initialized instead of logging
             // an error.
-            return GetIntDefault(key, 0) == 0 ? false : true;
+            return GetIntDefault(key, 0) != 0;
         }
         set
         {
@@ -278,7 +274,7 @@ public partial class GamePref
         {
             string key = System.Reflection.MethodInfo.GetCurrentMethod().Name.Substring(4);
             // Defaulted read: a missing key counts as not subscribed.
-            return GetIntDefault(key, 0) == 0 ? false : true;
+            return GetIntDefault(key, 0) != 0;
         }
         set
         {
@@ -292,7 +288,7 @@ public partial class GamePref
         get
         {
             string key = System.Reflection.MethodInfo.GetCurrentMethod().Name.Substring(4);
-            return GetIntDefault(key, 0) == 0 ? false : true;
+            return GetIntDefault(key, 0) != 0;
         }
         set
         {
@@ -309,7 +305,7 @@ public partial class GamePref
         get
         {
             string key = System.Reflection.MethodInfo.GetCurrentMethod().Name.Substring(4);
-            return GetIntDefault(key, 0) == 0 ? false : true;
+            return GetIntDefault(key, 0) != 0;
         }
         set
         {

@@ -129,8 +129,7 @@ public class MainUIRoot : MonoBehaviour
             total += GameRoot.Instance.cur_new_map[i].arr.Length;
         }
         float w = 375f / total;
-        float x = slider.sizeDelta.x;
-        slider.sizeDelta = new Vector2(x += w, 28);
+        slider.sizeDelta = new Vector2(slider.sizeDelta.x + w, 28);
         // Shows the stored score plus the amount carried by the event. obj has to be a boxed int
         // or the cast throws.
         text_score.text = (GamePref.sInstance.Score + (int)obj).ToString();
@@ -197,9 +196,9 @@ public class MainUIRoot : MonoBehaviour
         // the new sprite.
         if (isChinese)
         {
-            Image i = Tap_to_start.GetComponent<Image>();
-            i.sprite = taptoStartChinese;
-            i.SetNativeSize();
+            Image image = Tap_to_start.GetComponent<Image>();
+            image.sprite = taptoStartChinese;
+            image.SetNativeSize();
             title1.gameObject.SetActive(false);
             title2.gameObject.SetActive(false);
             titleChinese.transform.localScale = Vector3.zero;
@@ -292,20 +291,20 @@ public class MainUIRoot : MonoBehaviour
         cliclMask.gameObject.SetActive(true);
         tap_to_rePlay.transform.ddexSetLocalScaleX(0.9f);
         tap_to_rePlay.transform.ddexSetLocalScaleY(1.2f);
-        // a and b run side by side inside c, so width and height pulse in opposite directions in a
-        // repeating squash loop.
-        Sequence a = DOTween.Sequence()
+        // tw_scaleX and tw_scaleY run side by side inside tw_squash, so width and height pulse in
+        // opposite directions in a repeating squash loop.
+        Sequence tw_scaleX = DOTween.Sequence()
             .Append(tap_to_rePlay.transform.DOScaleX(1.2f, 0.3f))
             .Append(tap_to_rePlay.transform.DOScaleX(0.9f, 0.3f));
-        Sequence b = DOTween.Sequence()
+        Sequence tw_scaleY = DOTween.Sequence()
             .Append(tap_to_rePlay.transform.DOScaleY(0.9f, 0.3f))
             .Append(tap_to_rePlay.transform.DOScaleY(1.2f, 0.3f));
-        Sequence c = DOTween.Sequence()
-            .Append(a)
-            .Join(b)
+        Sequence tw_squash = DOTween.Sequence()
+            .Append(tw_scaleX)
+            .Join(tw_scaleY)
             .SetLoops(-1, LoopType.Restart);
         tw_tap_to_replay = DOTween.Sequence();
-        tw_tap_to_replay.Join(c);
+        tw_tap_to_replay.Join(tw_squash);
         tw_tap_to_replay.Join(tap_to_rePlay.GetComponent<Image>().DOFade(1, 0.5f).SetDelay(0.7f).OnComplete(() =>
         {
             tap_to_rePlay.GetComponent<Image>().color = new Color(1, 1, 1, 1);
@@ -356,12 +355,12 @@ public class MainUIRoot : MonoBehaviour
         }
         // The player scene loads on top of this one, and the game camera is turned off while it is
         // showing.
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }
         GamePool.Spawn按钮点击(this);
-        SceneManager.LoadScene("player", LoadSceneMode.Additive);
+        SceneManager.LoadScene(DALTELIO_SceneName.player, LoadSceneMode.Additive);
         gameCamera.SetActive(false);
 
     }
@@ -370,7 +369,7 @@ public class MainUIRoot : MonoBehaviour
     /// </summary>
     public void Func_点击分享()
     {
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }
@@ -381,7 +380,7 @@ public class MainUIRoot : MonoBehaviour
 
     public void Func_点击fackbook()
     {
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }
@@ -391,7 +390,7 @@ public class MainUIRoot : MonoBehaviour
 
     public void Func_点击app()
     {
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }
@@ -400,14 +399,14 @@ public class MainUIRoot : MonoBehaviour
     }
     public void Func_点击背景音()
     {
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }
         GamePool.Spawn按钮点击(this);
         // Switches music on or off; turning it on also restarts the looping background track, and
         // ban_music marks the muted state.
-        if (DDPool.GetMusicEnabled() == true)
+        if (DDPool.GetMusicEnabled())
         {
             DDPool.SetMusicEnabled(false);
             ban_music.SetActive(true);
@@ -422,7 +421,7 @@ public class MainUIRoot : MonoBehaviour
 
     public void Func_点击twitter()
     {
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }
@@ -432,7 +431,7 @@ public class MainUIRoot : MonoBehaviour
     }
     public void Func_评星()
     {
-        if (SceneManager.GetSceneByName("player").isLoaded)
+        if (SceneManager.GetSceneByName(DALTELIO_SceneName.player).isLoaded)
         {
             return;
         }

@@ -108,14 +108,14 @@ public class MapJson
 {
     public Map[] cur_array;
     public Map[] next_array;
-    /// <summary>
-    /// The empty constructor is kept for serializers that need a parameterless constructor.
-    /// </summary>
     public MapJson(Map[] cur_array, Map[] next_array)
     {
         this.cur_array = cur_array;
         this.next_array = next_array;
     }
+    /// <summary>
+    /// The empty constructor is kept for serializers that need a parameterless constructor.
+    /// </summary>
     public MapJson()
     {
     }

@@ -46,7 +46,7 @@ public class ResetPanel : MonoBehaviour {
         // kept.
         GamePref.sInstance.CurrentLevel = 1;
         GamePref.sInstance.Score = 0;
-        RENLAVO.DDLoadLevel.LoadRoot("main");
+        RENLAVO.DDLoadLevel.LoadRoot(DALTELIO_SceneName.main);
     }
 
     public void Click_No()
