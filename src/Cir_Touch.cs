@@ -27,8 +27,8 @@ public partial class Cir_Touch : MonoBehaviour
     public bool play_com = false;
 
     /// <summary>
-    /// start is the corner offset used by the loop; mid is stored in p1 to p4 but not used in the
-    /// code shown.
+    /// start is the corner offset used by the loop; mid is stored in p1 to p4, which nothing
+    /// reads.
     /// </summary>
     float start = 0.4f;
     float mid = 0.1f;
@@ -125,10 +125,10 @@ public partial class Cir_Touch : MonoBehaviour
         play_cir = false;
         play_com = true;
         float time = 1;
-        Tweener twsa = sp1.DOFade(0, time);
-        Tweener twsb = sp2.DOFade(0, time);
-        Tweener twsc = sp3.DOFade(0, time);
-        Tweener twsd = sp4.DOFade(0, time);
+        sp1.DOFade(0, time);
+        sp2.DOFade(0, time);
+        sp3.DOFade(0, time);
+        sp4.DOFade(0, time);
     }
 
     /// <summary>

@@ -21,18 +21,18 @@ public class Red_Point : MonoBehaviour
     public void Func_是否隐藏红点()
     {
         gameObject.SetActive(false);
-        var b = true;
+        var all_bought = true;
 
         for (int i = 0; i < GamePref.sInstance.PlayerItemStr.Length; i++)
         {
             if (GamePref.sInstance.PlayerItemStr[i] == '0')
             {
-                b = false;
+                all_bought = false;
                 break;
             }
         }
 
-        if (!b)
+        if (!all_bought)
             gameObject.SetActive(true);
     }
 }

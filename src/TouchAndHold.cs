@@ -30,7 +30,7 @@ public partial class TouchAndHold : MonoBehaviour
         animator.SetBool("Up", false);
         yield return new WaitForSeconds(0.2f);
 
-        (transform as RectTransform).DOPunchAnchorPos(new Vector2(0, 10f), 10 / 2, 3);
+        (transform as RectTransform).DOPunchAnchorPos(new Vector2(0, 10f), 5, 3);
         
         Visible = true;//锁
     }
